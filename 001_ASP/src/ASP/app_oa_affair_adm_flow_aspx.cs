@@ -29,7 +29,6 @@ namespace ASP {
     using System.Drawing;
     using System.Collections.Generic;
     using System.Linq;
-    using System.Web.UI.WebControls.DataVisualization.Charting;
     using System.Collections.Specialized;
     using System.Data;
     using System.Data.SqlClient;
