@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace WebOA.Tests
+{
+    /// <summary>A browser session on the running site (WEBOA_URL, default the start script's port).</summary>
+    public class Site
+    {
+        public static readonly string Root = (Environment.GetEnvironmentVariable("WEBOA_URL") ?? "http://127.0.0.1:8080/").TrimEnd('/') + "/";
+        readonly HttpClient client;
+        public string Html = "";
+        public Uri Url;
+
+        public Site()
+        {
+            client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { Timeout = TimeSpan.FromSeconds(120) };
+        }
+
+        public static Site Login(string user = "admin", string password = "admin123")
+        {
+            var site = new Site();
+            site.Get("Login.aspx");
+            site.Post(new Dictionary<string, string> { { "txtUser", user }, { "txtPassword", password }, { "btnLogin", "登录" } });
+            return site;
+        }
+
+        public string Get(string path)
+        {
+            return Send(new HttpRequestMessage(HttpMethod.Get, new Uri(new Uri(Root), path)));
+        }
+
+        /// <summary>Posts the current page's form back with its hidden fields and the given fields.</summary>
+        public string Post(Dictionary<string, string> fields, string path = null)
+        {
+            var form = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
+            foreach (var f in fields) form[f.Key] = f.Value;
+            var action = Regex.Match(Html, "<form [^>]*action=\"([^\"]*)\"").Groups[1].Value;
+            var url = path != null ? new Uri(new Uri(Root), path) : new Uri(Url, WebUtility.HtmlDecode(action));
+            return Send(new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(form) });
+        }
+
+        /// <summary>Calls a page's [WebMethod] with a JSON body as the pages' scripts do; returns the "d" text.</summary>
+        public string Call(string path, string method, string json)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Post, new Uri(new Uri(Root), path + "/" + method))
+            { Content = new StringContent(json, Encoding.UTF8, "application/json") };
+            var response = client.SendAsync(request).Result;
+            var text = response.Content.ReadAsStringAsync().Result;
+            if (!response.IsSuccessStatusCode) throw new Exception(method + ": " + (int)response.StatusCode + " " + text);
+            return text;
+        }
+
+        string Send(HttpRequestMessage request)
+        {
+            var response = client.SendAsync(request).Result;
+            Url = response.RequestMessage.RequestUri;
+            Html = response.Content.ReadAsStringAsync().Result;
+            if ((int)response.StatusCode >= 500) throw new Exception(request.RequestUri + ": " + Html);
+            return Html;
+        }
+    }
+}
