@@ -74,6 +74,7 @@ http {
   server {
     listen 127.0.0.1:$WEB_PORT;
     root $WEB;
+    location ~* \\.(js|css|png|gif|jpg)\$ { }
     location / {
       fastcgi_pass 127.0.0.1:$FCGI_PORT;
       include /etc/nginx/fastcgi_params;
