@@ -211,6 +211,7 @@ class Session : IDisposable
         catch (PostgresException e)
         {
             failure = e.MessageText;
+            Console.Error.WriteLine("error: " + e.MessageText + "\n  in: " + batch);
             w.Error(ErrorNumber(e.SqlState), e.MessageText);
         }
         catch (TdsError e)
@@ -294,6 +295,7 @@ class Session : IDisposable
         return value switch
         {
             null => new NpgsqlParameter { Value = DBNull.Value, NpgsqlDbType = NpgsqlDbType.Unknown },
+            _ when value == Reader.NullBinary => new NpgsqlParameter { Value = DBNull.Value, NpgsqlDbType = NpgsqlDbType.Bytea },
             byte[] bytes => new NpgsqlParameter { Value = bytes, NpgsqlDbType = NpgsqlDbType.Bytea },
             bool b => new NpgsqlParameter { Value = b ? "1" : "0", NpgsqlDbType = NpgsqlDbType.Unknown },
             DateTime d => new NpgsqlParameter { Value = d.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture), NpgsqlDbType = NpgsqlDbType.Unknown },
@@ -493,6 +495,9 @@ class Reader
         return ms.ToArray();
     }
 
+    /// <summary>A NULL binary parameter: it keeps its type, as PostgreSQL can't cast text to bytea.</summary>
+    public static readonly object NullBinary = new();
+
     public object Value()
     {
         byte type = Byte();
@@ -559,7 +564,7 @@ class Reader
                         int n = UShort();
                         bytes = n == 0xFFFF ? null : Take(n);
                     }
-                    if (bytes == null) return null;
+                    if (bytes == null) return text ? null : NullBinary;
                     if (!text) return bytes;
                     return type is 0xE7 or 0xEF ? Encoding.Unicode.GetString(bytes) : Encoding.Latin1.GetString(bytes);
                 }
@@ -568,7 +573,7 @@ class Reader
                     Int();
                     if (type != 0x22) Take(5);
                     int n = Int();
-                    if (n == -1) return null;
+                    if (n == -1) return type == 0x22 ? NullBinary : null;
                     var bytes = Take(n);
                     return type == 0x22 ? bytes : type == 0x63 ? Encoding.Unicode.GetString(bytes) : Encoding.Latin1.GetString(bytes);
                 }

@@ -45,6 +45,20 @@ namespace WebOA.Tests
             return Send(new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(form) });
         }
 
+        /// <summary>Posts the current page's form back as multipart/form-data, with one file.</summary>
+        public string Post(Dictionary<string, string> fields, string fileField, byte[] file, string type)
+        {
+            var form = new MultipartFormDataContent();
+            foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                if (!fields.ContainsKey(m.Groups[1].Value)) form.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), "\"" + m.Groups[1].Value + "\"");
+            foreach (var f in fields) form.Add(new StringContent(f.Value), "\"" + f.Key + "\"");
+            var upload = new ByteArrayContent(file);
+            upload.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(type);
+            form.Add(upload, "\"" + fileField + "\"", "\"upload\"");
+            var action = Regex.Match(Html, "<form [^>]*action=\"([^\"]*)\"").Groups[1].Value;
+            return Send(new HttpRequestMessage(HttpMethod.Post, new Uri(Url, WebUtility.HtmlDecode(action))) { Content = form });
+        }
+
         /// <summary>Calls a page's [WebMethod] with a JSON body as the pages' scripts do; returns the "d" text.</summary>
         public string Call(string path, string method, string json)
         {
@@ -54,6 +68,22 @@ namespace WebOA.Tests
             var text = response.Content.ReadAsStringAsync().Result;
             if (!response.IsSuccessStatusCode) throw new Exception(method + ": " + (int)response.StatusCode + " " + text);
             return text;
+        }
+
+        /// <summary>A file as bytes (status 404 gives null), with the session's cookie.</summary>
+        public byte[] GetBytes(string path)
+        {
+            var response = client.GetAsync(new Uri(new Uri(Root), path)).Result;
+            return response.IsSuccessStatusCode ? response.Content.ReadAsByteArrayAsync().Result : null;
+        }
+
+        /// <summary>Posts files (name, bytes) and fields as multipart form data; returns the reply text.</summary>
+        public string Upload(string path, Dictionary<string, string> fields, params Tuple<string, byte[]>[] files)
+        {
+            var form = new MultipartFormDataContent();
+            foreach (var f in fields) form.Add(new StringContent(f.Value), f.Key);
+            for (int i = 0; i < files.Length; i++) form.Add(new ByteArrayContent(files[i].Item2), "file" + i, files[i].Item1);
+            return Send(new HttpRequestMessage(HttpMethod.Post, new Uri(new Uri(Root), path)) { Content = form });
         }
 
         string Send(HttpRequestMessage request)

@@ -152,6 +152,8 @@ namespace WebOA.App.OA.Affair.Adm
 
         protected virtual void fmvFlow_ItemUpdated(object sender, FormViewUpdatedEventArgs e)
         {
+            // The hidden view keeps the edit controls it posted with, so it stays in edit mode.
+            e.KeepInEditMode = true;
             fmvFlow.Visible = false;
             GridView1.DataBind();
         }

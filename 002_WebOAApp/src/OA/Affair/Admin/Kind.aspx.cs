@@ -65,7 +65,7 @@ namespace WebOA.App.OA.Affair.Admin
             if (code == "") return;
             string copy = Lib.NewCode(Table, "");
             const string fields = "Name, OrderNo, Censor, Total, RuleRead, RuleReadText, RuleWrite, RuleWriteText, RuleManage, RuleManageText, RuleModify, RuleModifyText, RuleList, RuleListText, Priority, Url, Memo, Comment, Script, tplReport, Image, ImageType";
-            Lib.Execute("INSERT INTO " + Table + " (ParentId, Code, Target, " + fields + ") SELECT ParentId, @Copy + SUBSTRING(Code, LEN(@Code) + 1, 50), REPLACE(Target, @Code, @Copy), " + fields
+            Lib.Execute("INSERT INTO " + Table + " (ParentId, Code, Target, " + fields + ") SELECT ParentId, @Copy + SUBSTRING(Code, LEN(@Code) + 1, 50), SUBSTRING(REPLACE(',' + Target, ',' + @Code, ',' + @Copy), 2, 200), " + fields
                 + " FROM " + Table + " WHERE Code LIKE @Code + '%' ORDER BY Code", Lib.Param("@Code", code), Lib.Param("@Copy", copy));
             Lib.Execute("UPDATE " + Table + " SET ParentId = (SELECT Id FROM " + Table + " WHERE Code = @Copy) WHERE Code LIKE @Copy + '%' AND Code <> @Copy",
                 Lib.Param("@Copy", copy));
