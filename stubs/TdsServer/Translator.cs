@@ -494,6 +494,18 @@ class Translator
                 nodes.Insert(p + 1, Node.G(agg));
             }
             end = EndOf(nodes, s);
+            // SQL Server sorts NULL first in ascending order, PostgreSQL last
+            int by = p;
+            while (by + 1 < end && !(nodes[by].Is("ORDER") && nodes[by + 1].Is("BY"))) by++;
+            if (by + 1 < end)
+            {
+                var keys = Args(nodes.GetRange(by + 2, end - by - 2));
+                foreach (var key in keys) if (key.Count > 0) key.Add(Node.W(key[^1].Is("DESC") ? "NULLS LAST" : "NULLS FIRST"));
+                var joined = Join(keys);
+                nodes.RemoveRange(by + 2, end - by - 2);
+                nodes.InsertRange(by + 2, joined);
+                end = EndOf(nodes, s);
+            }
             if (limit != null)
             {
                 nodes.Insert(end, Node.W("LIMIT"));
