@@ -471,6 +471,7 @@ class Translator
                     if (k > 0 && item[k - 1].Is("AS") && item[k].Kind == Kind.Str) item[k] = new Node { Kind = Kind.Ident, Text = item[k].Text };
                 }
                 if (top) Collect(item);
+                if (top && item.Count > 1 && item[^2].Is("AS")) st.Names[item[^1].Text.ToLowerInvariant()] = item[^1].Text;
             }
             var list = Join(items);
             nodes.RemoveRange(p, from - p);

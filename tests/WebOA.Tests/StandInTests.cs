@@ -8,7 +8,7 @@ namespace WebOA.Tests
     /// <summary>The database stand-in through Mono's SqlClient, as the site uses it.</summary>
     public class StandInTests
     {
-        static readonly string Conn = Environment.GetEnvironmentVariable("WEBOA_DB")
+        internal static readonly string Conn = Environment.GetEnvironmentVariable("WEBOA_DB")
             ?? "Data Source=127.0.0.1,14330;Initial Catalog=WebOA;User ID=weboa;Password=weboa";
 
         static DataTable Table(string sql, params SqlParameter[] parameters)

@@ -6,10 +6,14 @@
 <head runat="server">
     <meta charset="utf-8" />
     <title>WebOA 桌面</title>
+    <base target="main" />
+    <link href="content/weboa.min.css" rel="stylesheet" type="text/css" />
+    <script type="text/javascript" src="Scripts/jquery-1.min.js"></script>
+    <script type="text/javascript" src="Scripts/weboa.min.js"></script>
 </head>
 <body>
     <form id="form1" runat="server">
-    <p><%: User.Identity.Name %> | <a href="Login.aspx?logout=1">退出</a></p>
+    <p><%: User.Identity.Name %> | <a href="Login.aspx?logout=1" target="_top">退出</a></p>
     <h3>事务办理</h3>
     <p><a href="App/OA/Affair/Post.aspx">发起事务</a> | <a href="App/OA/Affair/Receive.aspx">待办事务</a> |
         <a href="App/OA/Affair/Worked.aspx">已办事务</a> | <a href="App/OA/Affair/Find.aspx">事务查询</a> |
@@ -20,5 +24,7 @@
         <a href="App/OA/News/Admin/Kind.aspx">信息分类</a></p>
     <oa:NewsItem ID="NewsItem1" runat="server" />
     </form>
+    <iframe name="main" width="100%" height="600"></iframe>
+    <div id="tip"></div>
 </body>
 </html>

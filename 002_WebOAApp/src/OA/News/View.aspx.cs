@@ -21,7 +21,7 @@ namespace WebOA.App.OA.News
 
         protected void FormView1_DataBound(object sender, EventArgs e)
         {
-            if (FormView1.DataKey.Values.Count > 0)
+            if (FormView1.DataItem != null)
             {
                 string strFile = "";
                 DataRowView row = (DataRowView)FormView1.DataItem;
@@ -37,7 +37,7 @@ namespace WebOA.App.OA.News
                     ClientScript.RegisterStartupScript(this.GetType(), "", "Files.innerHTML = '附件：';linkFile('Files','/App/OA/News/File.ashx',[" + strFile + "]);", true);
                 }
                 //设置已读
-                Lib.MyView("WebOA_News", int.Parse(FormView1.DataKey["Id"].ToString()));
+                Lib.MyView("WebOA_News", int.Parse(row["Id"].ToString()));
                 ClientScript.RegisterClientScriptBlock(this.GetType(), "", "parent.tabpanel.refresh(\"tab_Main\");parent.tabpanel.refresh(\"tab_OaNews\");", true);
             }
         }
