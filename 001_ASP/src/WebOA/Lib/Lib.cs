@@ -23,7 +23,7 @@ namespace WebOA
             get { return ConfigurationManager.ConnectionStrings["ConnWeb"].ConnectionString; }
         }
 
-        internal static DataTable Query(string sql, params SqlParameter[] parameters)
+        public static DataTable Query(string sql, params SqlParameter[] parameters)
         {
             using (SqlConnection connection = new SqlConnection(ConnWebOA))
             using (SqlCommand command = new SqlCommand(sql, connection))
@@ -47,7 +47,7 @@ namespace WebOA
             }
         }
 
-        internal static SqlParameter Param(string name, object value)
+        public static SqlParameter Param(string name, object value)
         {
             return new SqlParameter(name, value ?? DBNull.Value);
         }
