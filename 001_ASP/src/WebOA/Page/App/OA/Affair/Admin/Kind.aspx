@@ -37,7 +37,7 @@
         };
         function close(div) {
             div.parentNode.removeChild(div);
-            for (var i = 0; i < windows.length; i++) if (windows[i][0] = div) { windows.splice(i, 1); break; };
+            for (var i = 0; i < windows.length; i++) if (windows[i][0] == div) { windows.splice(i, 1); break; };
         };
     </script>
 </head>
