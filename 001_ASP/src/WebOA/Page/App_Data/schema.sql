@@ -361,7 +361,7 @@ INSERT INTO system_UsersInRoles (UserName, RoleName) VALUES (N'admin', N'OaNewsA
 
 INSERT INTO WebOA_AffairKind (ParentId, Code, Name, OrderNo, Censor, Total, RuleRead, RuleModify, RuleModifyText,
         RuleWrite, RuleWriteText, RuleManage, RuleManageText, RuleList, RuleListText, Priority)
-    VALUES (0, N'0001', N'请假审批', 0, 1, 0, 0, -1, 0,
+    VALUES (0, N'0001', N'请假审批', 0, 1, 0, 0, 0, 0,
         N'0001,0002', N'办公室,技术部', N'admin', N'系统管理员', N'0001', N'请假', 0);
 INSERT INTO WebOA_AffairKind (ParentId, Code, Name, OrderNo, Censor, Total, RuleRead, RuleModify, RuleModifyText,
         RuleWrite, RuleWriteText, RuleManage, RuleManageText, Target, Priority)
