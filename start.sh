@@ -64,6 +64,8 @@ pid $RUN/nginx.nginxpid;
 error_log $RUN/nginx.log;
 events {}
 http {
+  include /etc/nginx/mime.types;
+  charset utf-8;
   access_log off;
   client_max_body_size 100m;
   client_body_temp_path $RUN/nginx-body;
