@@ -20,7 +20,10 @@ stop() {
     [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true
     rm -f "$RUN/$p.pid"
   done
-  [ -d "$RUN/pg" ] && as_pg "$PG_BIN/pg_ctl" -D "$RUN/pg" -m fast stop >/dev/null 2>&1 || true
+  if [ -f "$RUN/pgdata" ]; then
+    as_pg "$PG_BIN/pg_ctl" -D "$(cat "$RUN/pgdata")" -m fast stop >/dev/null 2>&1 || true
+    rm -rf "$(cat "$RUN/pgdata")" "$RUN/pgdata"
+  fi
 }
 as_pg() { if [ "$(id -u)" = 0 ]; then runuser -u postgres -- "$@"; else "$@"; fi; }
 wait_port() {
@@ -42,11 +45,12 @@ fi
 
 # a fresh PostgreSQL cluster
 mkdir -p "$RUN"
-rm -rf "$RUN/pg"
-mkdir "$RUN/pg"
-[ "$(id -u)" = 0 ] && chown postgres "$RUN/pg" && chmod a+x "$ROOT" "$RUN"
-as_pg "$PG_BIN/initdb" -D "$RUN/pg" -U postgres -A trust -E UTF8 --locale=C.UTF-8 >"$RUN/initdb.log"
-as_pg "$PG_BIN/pg_ctl" -D "$RUN/pg" -l "$RUN/pg/server.log" -o "-p $PG_PORT -k /tmp -c listen_addresses=127.0.0.1" -w start >/dev/null
+# (in a temporary folder: as root the server runs as the user postgres, who may not reach this checkout)
+PGDATA=$(mktemp -d)
+echo "$PGDATA" >"$RUN/pgdata"
+[ "$(id -u)" = 0 ] && chown postgres "$PGDATA"
+as_pg "$PG_BIN/initdb" -D "$PGDATA" -U postgres -A trust -E UTF8 --locale=C.UTF-8 >"$RUN/initdb.log"
+as_pg "$PG_BIN/pg_ctl" -D "$PGDATA" -l "$PGDATA/server.log" -o "-p $PG_PORT -k $PGDATA -c listen_addresses=127.0.0.1" -w start >/dev/null
 as_pg "$PG_BIN/createdb" -h 127.0.0.1 -p "$PG_PORT" -U postgres weboa
 
 # the SQL Server stand-in, loading the schema and seed
@@ -60,6 +64,7 @@ wait_port "$TDS_PORT"
 echo $! >"$RUN/fastcgi.pid"
 cat >"$RUN/nginx.conf" <<EOF
 daemon off;
+user $(id -un);
 pid $RUN/nginx.nginxpid;
 error_log $RUN/nginx.log;
 events {}
