@@ -10,9 +10,13 @@
     <link href="content/weboa.min.css" rel="stylesheet" type="text/css" />
     <script type="text/javascript" src="Scripts/jquery-1.min.js"></script>
     <script type="text/javascript" src="Scripts/weboa.min.js"></script>
+    <script type="text/javascript">
+        // the pages ask the desktop to refresh its widgets ("tab_Main") after a change
+        var tabpanel = { refresh: function () { $('#desktop').load('Default.aspx #desktop > *'); } };
+    </script>
 </head>
 <body>
-    <form id="form1" runat="server">
+    <form id="form1" runat="server"><div id="desktop">
     <p><%: User.Identity.Name %> | <a href="Login.aspx?logout=1" target="_top">退出</a></p>
     <h3>事务办理</h3>
     <p><a href="App/OA/Affair/Post.aspx">发起事务</a> | <a href="App/OA/Affair/Receive.aspx">待办事务</a> |
@@ -23,7 +27,7 @@
     <p><a href="App/OA/News/News.aspx">信息浏览</a> | <a href="App/OA/News/Adm/List.aspx">信息维护</a> |
         <a href="App/OA/News/Admin/Kind.aspx">信息分类</a></p>
     <oa:NewsItem ID="NewsItem1" runat="server" />
-    </form>
+    </div></form>
     <iframe name="main" width="100%" height="600"></iframe>
     <div id="tip"></div>
 </body>
