@@ -9,13 +9,10 @@ namespace WebOA.Tests
     /// <summary>The affair lists: Receive (J5), Worked (J6), Find (J7) and the desktop widget (J9).</summary>
     public class AffairListTests
     {
-        static readonly string Conn = Environment.GetEnvironmentVariable("WEBOA_DB")
-            ?? "Data Source=127.0.0.1,14330;Initial Catalog=WebOA;User ID=weboa;Password=weboa";
-
         /// <summary>An affair row as Post.aspx and Work.aspx write it; the clerks are the steps' record.</summary>
         static int NewAffair(string subject, string team, string recipients, string addresser, string clerk, int censor = 1, int daysAgo = 0)
         {
-            using (var conn = new SqlConnection(Conn))
+            using (var conn = new SqlConnection(Site.Db))
             {
                 conn.Open();
                 var cmd = new SqlCommand("INSERT INTO WebOA_Affair (kind, team, title, subject, body, comment, recipients, recipientsText, addresser, addresserText, censor, sendTime)"
@@ -33,16 +30,8 @@ namespace WebOA.Tests
 
         static object Censor(int id)
         {
-            using (var conn = new SqlConnection(Conn))
-            {
-                conn.Open();
-                var cmd = new SqlCommand("SELECT Censor FROM WebOA_Affair WHERE Id = @Id", conn);
-                cmd.Parameters.AddWithValue("@Id", id);
-                return cmd.ExecuteScalar();
-            }
+            return Site.Scalar("SELECT Censor FROM WebOA_Affair WHERE Id = @p0", id);
         }
-
-        static string Tag() { return "t" + Guid.NewGuid().ToString("N").Substring(0, 10); }
 
         static string Search(Site site, string keyword)
         {
@@ -59,7 +48,7 @@ namespace WebOA.Tests
         [Fact]
         public void ReceiveListsThePendingAffairAndFiltersByKeyword()
         {
-            string tag = Tag();
+            string tag = Site.Tag("t");
             var sender = Site.Login("lisi", "123456");
             string verify = Regex.Match(sender.Call("App/OA/Affair/Post.aspx", "getData", "{}"), "verify\\\\\":\\\\\"(\\d*)").Groups[1].Value;
             Assert.Contains("数据保存成功", sender.Call("App/OA/Affair/Post.aspx", "setData", "{\"id\":\"\",\"kind\":\"0001\",\"nodeText\":\"请假审批\",\"team\":\"00010001\",\"title\":\"请假审批\",\"subject\":\"" + tag
@@ -74,11 +63,11 @@ namespace WebOA.Tests
         [Fact]
         public void ReceiveHoldsDepartmentRecipientsAndNotOthersOrReadEndedAffairs()
         {
-            string tag = Tag();
+            string tag = Site.Tag("t");
             NewAffair(tag + " dept", "00010001", "0002", "lisi", "lisi");
             NewAffair(tag + " other", "00010001", "zhangsan", "lisi", "lisi");
             int ended = NewAffair(tag + " ended", "9999", "wangwu", "lisi", "lisi");
-            using (var conn = new SqlConnection(Conn))
+            using (var conn = new SqlConnection(Site.Db))
             {
                 conn.Open();
                 var cmd = new SqlCommand("UPDATE WebOA_Affair SET RuleRead = N'admin,wangwu' WHERE Id = @Id", conn);
@@ -96,7 +85,7 @@ namespace WebOA.Tests
         [Fact]
         public void ReceivePageMethodsListByDateShowStepsAndBan()
         {
-            string tag = Tag();
+            string tag = Site.Tag("t");
             int id = NewAffair(tag, "00010001", "wangwu", "lisi", "lisi");
             NewAffair(tag + " old", "00010001", "wangwu", "lisi", "lisi", 1, 40);
             var site = Site.Login("wangwu", "123456");
@@ -106,7 +95,7 @@ namespace WebOA.Tests
             Assert.Contains(tag + " old", List(site, "Receive.aspx", DateTime.Today.AddDays(-60).ToString("yyyy-MM-dd"), Today, tag));
 
             var steps = new System.Data.DataTable();
-            new SqlDataAdapter("SELECT Code, Name FROM WebOA_AffairKind WHERE Code LIKE '0001_%' AND Censor = 1 ORDER BY OrderNo, Code", Conn).Fill(steps);
+            new SqlDataAdapter("SELECT Code, Name FROM WebOA_AffairKind WHERE Code LIKE '0001_%' AND Censor = 1 ORDER BY OrderNo, Code", Site.Db).Fill(steps);
             string nodes = site.Call("App/OA/Affair/Receive.aspx", "getNodes", "{\"node\":\"" + steps.Rows[1][0] + "\"}");
             Assert.Contains((string)steps.Rows[1][1], nodes);
             Assert.DoesNotContain((string)steps.Rows[0][1], nodes);
@@ -119,7 +108,7 @@ namespace WebOA.Tests
         [Fact]
         public void ReceivePagesTheGridAndTurnsCheckedAffairsToDrafts()
         {
-            string tag = Tag();
+            string tag = Site.Tag("t");
             var ids = new List<int>();
             for (int i = 0; i < 12; i++) ids.Add(NewAffair(tag + " n" + i, "00010001", "wangwu", "lisi", "lisi"));
             var site = Site.Login("wangwu", "123456");
@@ -143,7 +132,7 @@ namespace WebOA.Tests
         [Fact]
         public void WorkedListsAffairsTheUserHandledButNotSent()
         {
-            string tag = Tag();
+            string tag = Site.Tag("t");
             NewAffair(tag + " handled", "00010002", "admin", "lisi", "wangwu");
             NewAffair(tag + " sent", "00010002", "admin", "wangwu", "wangwu");
             var site = Site.Login("wangwu", "123456");
@@ -158,7 +147,7 @@ namespace WebOA.Tests
         [Fact]
         public void FindListsEndedAffairsOfTheRecipientOnly()
         {
-            string tag = Tag();
+            string tag = Site.Tag("t");
             NewAffair(tag + " ended", "9999", "lisi,wangwu", "lisi", "lisi");
             NewAffair(tag + " pending", "00010002", "wangwu", "lisi", "lisi");
             NewAffair(tag + " banned", "9999", "wangwu", "lisi", "lisi", 0);
@@ -177,7 +166,7 @@ namespace WebOA.Tests
         [Fact]
         public void DesktopWidgetShowsRecentPendingAffairsOnly()
         {
-            string tag = Tag();
+            string tag = Site.Tag("t");
             int id = NewAffair(tag + " new", "00010001", "wangwu", "lisi", "lisi");
             NewAffair(tag + " stale", "00010001", "wangwu", "lisi", "lisi", 1, 120);
             var site = Site.Login("wangwu", "123456");

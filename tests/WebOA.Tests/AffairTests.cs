@@ -12,7 +12,7 @@ namespace WebOA.Tests
 
         static object Scalar(string sql, params object[] nameValues)
         {
-            using (var conn = new SqlConnection(StandInTests.Conn))
+            using (var conn = new SqlConnection(Site.Db))
             {
                 conn.Open();
                 var cmd = new SqlCommand(sql, conn);
@@ -29,8 +29,6 @@ namespace WebOA.Tests
         }
 
         static string Verify(string data) { return Regex.Match(data, "\"verify\":\"(\\d*)\"").Groups[1].Value; }
-
-        static string Tag() { return "t" + Guid.NewGuid().ToString("N").Substring(0, 10); }
 
         /// <summary>An earlier affair of the user holding count files: the source the file picker offers.</summary>
         static int Source(string user, int count)
@@ -74,7 +72,7 @@ namespace WebOA.Tests
             Assert.Contains("\"Code\":\"00010001\"", Call(admin, PostPage, "getNode", "{\"node\":\"0001\",\"nextNode\":\"\"}"));
             Assert.Contains("\"clerk\":\"zhangsan\"", Call(admin, PostPage, "getClerk", "{\"nextNode\":\"00010001\"}"));
             string before = Scalar("SELECT RuleList FROM WebOA_AffairKind WHERE Code = '0001'").ToString();
-            string tag = Tag();
+            string tag = Site.Tag("t");
             int id = PostAffair(admin, tag);
 
             Assert.Equal(tag, Scalar("SELECT Subject FROM WebOA_Affair WHERE Id = @Id AND Team = '00010001' AND Recipients = 'zhangsan' AND Censor = 1 AND File0Name = 'f0.txt'", "@Id", id));
@@ -86,7 +84,7 @@ namespace WebOA.Tests
         [Fact]
         public void WorkHandsTheAffairOnWithAnOpinionAndTheLastStepEndsIt()
         {
-            int id = PostAffair(Site.Login(), Tag());
+            int id = PostAffair(Site.Login(), Site.Tag("t"));
             var clerk = Site.Login("zhangsan", "123456");
             Assert.Contains("pageMethod('setData'", clerk.Get(WorkPage + "?id=" + id));
             string data = Call(clerk, WorkPage, "getData", "{\"id\":\"" + id + "\"}");
@@ -109,7 +107,7 @@ namespace WebOA.Tests
         public void ViewShowsTheStepsLogsTheViewAndCountsEachPrint()
         {
             var admin = Site.Login();
-            int id = PostAffair(admin, Tag());
+            int id = PostAffair(admin, Site.Tag("t"));
             var clerk = Site.Login("zhangsan", "123456");
             Assert.Contains("pageMethod('setPrint'", clerk.Get(ViewPage + "?id=" + id));
             string data = Call(clerk, ViewPage, "getData", "{\"id\":\"" + id + "\"}");
@@ -127,13 +125,13 @@ namespace WebOA.Tests
             string stale = Verify(Call(admin, PostPage, "getData", "{}"));
             System.Threading.Thread.Sleep(5);
             string fresh = Verify(Call(admin, PostPage, "getData", "{}"));
-            string tag = Tag();
+            string tag = Site.Tag("t");
             Assert.Contains("请不要重复提交", SetData(admin, "", tag, stale));
             Assert.Contains("数据保存成功", SetData(admin, "", tag, fresh));
             Assert.Contains("请不要重复提交", SetData(admin, "", tag, fresh));
             Assert.Equal(1, Scalar("SELECT COUNT(*) FROM WebOA_Affair WHERE Subject = @Tag", "@Tag", tag));
 
-            int id = PostAffair(admin, Tag());
+            int id = PostAffair(admin, Site.Tag("t"));
             var clerk = Site.Login("zhangsan", "123456");
             string verify = Verify(Call(clerk, WorkPage, "getData", "{\"id\":\"" + id + "\"}"));
             Assert.Contains("数据保存成功", Hand(clerk, id, "00010001", "部门审批", "00010002", "办结", "同意", "zhangsan", verify));
@@ -143,7 +141,7 @@ namespace WebOA.Tests
         [Fact]
         public void OnlyTheCurrentClerkOpensOrHandsOnAnAffairAndOnlyItsPeopleViewIt()
         {
-            int id = PostAffair(Site.Login(), Tag()), other = PostAffair(Site.Login(), Tag());
+            int id = PostAffair(Site.Login(), Site.Tag("t")), other = PostAffair(Site.Login(), Site.Tag("t"));
             var outsider = Site.Login("wangwu", "123456");
             Assert.Contains("该信息不存在", Call(outsider, WorkPage, "getData", "{\"id\":\"" + id + "\"}"));
             Assert.Contains("该信息不存在", Call(outsider, ViewPage, "getData", "{\"id\":\"" + id + "\"}"));
@@ -160,7 +158,7 @@ namespace WebOA.Tests
         [Fact]
         public void ASentBackAffairRemindsTheSenderInTheReturnForm()
         {
-            string tag = Tag();
+            string tag = Site.Tag("t");
             int id = PostAffair(Site.Login(), tag);
             var clerk = Site.Login("zhangsan", "123456");
             Assert.Contains("数据保存成功", Hand(clerk, id, "00010001", "部门审批", "0001", "请假审批", "退回", "admin", Verify(Call(clerk, WorkPage, "getData", "{\"id\":\"" + id + "\"}"))));

@@ -9,22 +9,6 @@ namespace WebOA.Tests
     /// <summary>The news pages: categories (J12), admin list (J13), upload (J14), News (J15), desktop widget (J16), View and File.ashx (J17).</summary>
     public class NewsTests
     {
-        static readonly string Conn = Environment.GetEnvironmentVariable("WEBOA_DB")
-            ?? "Data Source=127.0.0.1,14330;Initial Catalog=WebOA;User ID=weboa;Password=weboa";
-
-        static object Scalar(string sql, params object[] values)
-        {
-            using (var conn = new SqlConnection(Conn))
-            {
-                conn.Open();
-                var cmd = new SqlCommand(sql, conn);
-                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                return cmd.ExecuteScalar();
-            }
-        }
-
-        static string Tag() { return "n" + Guid.NewGuid().ToString("N").Substring(0, 10); }
-
         static byte[] Bytes(int n)
         {
             var bytes = new byte[n];
@@ -37,7 +21,7 @@ namespace WebOA.Tests
         {
             string reply = site.Upload("App/OA/News/Adm/Upload.ashx", new Dictionary<string, string> { { "id", "" } }, Tuple.Create("a.bin", file));
             int id = int.Parse(Regex.Match(reply, "\"id\":\"(\\d+)\"").Groups[1].Value);
-            Scalar("UPDATE WebOA_News SET Subject = @p0, Kind = @p1, Body = N'&lt;b&gt;正文&lt;/b&gt;', SendTime = DATEADD(day, @p2, getdate()) WHERE Id = @p3", subject, kind, -daysAgo, id);
+            Site.Scalar("UPDATE WebOA_News SET Subject = @p0, Kind = @p1, Body = N'&lt;b&gt;正文&lt;/b&gt;', SendTime = DATEADD(day, @p2, getdate()) WHERE Id = @p3", subject, kind, -daysAgo, id);
             return id;
         }
 
@@ -55,53 +39,53 @@ namespace WebOA.Tests
         [Fact]
         public void KindAddsRootAndChildRenamesAndDeletesWithLog()
         {
-            string tag = Tag();
+            string tag = Site.Tag("n");
             var site = Site.Login();
             site.Get("App/OA/News/Admin/Kind.aspx");
             site.Post(new Dictionary<string, string> { { Field(site, "btnNew"), "新增分类" } });
             site.Post(new Dictionary<string, string> { { Field(site, "tbxName"), tag }, { Field(site, "tbxOrderNo"), "999" }, { Field(site, "btnRoot"), "x" } });
             Assert.Contains("当前分类增加成功", site.Html);
-            string code = (string)Scalar("SELECT Code FROM WebOA_NewsKind WHERE Name = @p0 AND ParentId = 0", tag);
+            string code = (string)Site.Scalar("SELECT Code FROM WebOA_NewsKind WHERE Name = @p0 AND ParentId = 0", tag);
             Assert.Equal(4, code.Length);
 
             SelectNode(site, tag);
             site.Post(new Dictionary<string, string> { { Field(site, "tbxName"), tag + "c" }, { Field(site, "btnInsert"), "x" } });
-            Assert.Equal(code + "0001", Scalar("SELECT Code FROM WebOA_NewsKind WHERE Name = @p0", tag + "c"));
-            Assert.Equal(Scalar("SELECT Id FROM WebOA_NewsKind WHERE Code = @p0", code), Scalar("SELECT ParentId FROM WebOA_NewsKind WHERE Code = @p0", code + "0001"));
+            Assert.Equal(code + "0001", Site.Scalar("SELECT Code FROM WebOA_NewsKind WHERE Name = @p0", tag + "c"));
+            Assert.Equal(Site.Scalar("SELECT Id FROM WebOA_NewsKind WHERE Code = @p0", code), Site.Scalar("SELECT ParentId FROM WebOA_NewsKind WHERE Code = @p0", code + "0001"));
 
             SelectNode(site, tag + "c");
             Assert.Contains("value=\"" + tag + "c\"", site.Html);
             site.Post(new Dictionary<string, string> { { Field(site, "tbxName"), tag + "r" }, { Field(site, "cbx_Priority"), "on" }, { Field(site, "btnUpdate"), "x" } });
             Assert.Contains("当前分类修改成功", site.Html);
-            Assert.Equal(1, Scalar("SELECT Priority FROM WebOA_NewsKind WHERE Code = @p0", code + "0001"));
+            Assert.Equal(1, Site.Scalar("SELECT Priority FROM WebOA_NewsKind WHERE Code = @p0", code + "0001"));
 
             SelectNode(site, tag + "r");
             site.Post(new Dictionary<string, string> { { Field(site, "btnDelete"), "x" } });
             Assert.Contains("当前分类删除成功", site.Html);
-            Assert.Equal(0, Scalar("SELECT COUNT(*) FROM WebOA_NewsKind WHERE Code = @p0", code + "0001"));
-            Assert.Equal(1, Scalar("SELECT COUNT(*) FROM system_Log WHERE Message LIKE @p0", "%“" + tag + "r”%"));
+            Assert.Equal(0, Site.Scalar("SELECT COUNT(*) FROM WebOA_NewsKind WHERE Code = @p0", code + "0001"));
+            Assert.Equal(1, Site.Scalar("SELECT COUNT(*) FROM system_Log WHERE Message LIKE @p0", "%“" + tag + "r”%"));
         }
 
         [Fact]
         public void KindWithNewsIsNotDeleted()
         {
-            string tag = Tag();
+            string tag = Site.Tag("n");
             var site = Site.Login();
-            string code = (string)Scalar("SELECT MAX(Code) FROM WebOA_NewsKind WHERE LEN(Code) = 4");
+            string code = (string)Site.Scalar("SELECT MAX(Code) FROM WebOA_NewsKind WHERE LEN(Code) = 4");
             code = (int.Parse(code) + 1).ToString("0000");
-            Scalar("INSERT INTO WebOA_NewsKind (ParentId, Code, Name, OrderNo, Censor) VALUES (0, @p0, @p1, 999, 1)", code, tag);
+            Site.Scalar("INSERT INTO WebOA_NewsKind (ParentId, Code, Name, OrderNo, Censor) VALUES (0, @p0, @p1, 999, 1)", code, tag);
             NewNews(site, tag, Bytes(10), code);
             site.Get("App/OA/News/Admin/Kind.aspx");
             SelectNode(site, tag);
             site.Post(new Dictionary<string, string> { { Field(site, "btnDelete"), "x" } });
             Assert.Contains("当前分类下有记录", site.Html);
-            Assert.Equal(1, Scalar("SELECT COUNT(*) FROM WebOA_NewsKind WHERE Code = @p0", code));
+            Assert.Equal(1, Site.Scalar("SELECT COUNT(*) FROM WebOA_NewsKind WHERE Code = @p0", code));
         }
 
         [Fact]
         public void AdminListFiltersAndDeletesCheckedWithLog()
         {
-            string tag = Tag();
+            string tag = Site.Tag("n");
             var site = Site.Login();
             int a = NewNews(site, tag + " a", Bytes(10));
             int old = NewNews(site, tag + " old", Bytes(10), "0001", 400);
@@ -119,14 +103,14 @@ namespace WebOA.Tests
             string check = Regex.Match(site.Html, "name=\"([^\"]*cbxCheck)\"").Groups[1].Value;
             string delete = Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*lbtDeleteAll)").Groups[1].Value;
             site.Post(new Dictionary<string, string> { { "Date1", DateTime.Today.AddYears(-2).ToShortDateString() }, { "tbx_Keyword", tag }, { check, "on" }, { "__EVENTTARGET", delete } });
-            Assert.Equal(1, Scalar("SELECT COUNT(*) FROM WebOA_News WHERE Id IN (@p0, @p1)", a, old));
-            Assert.Equal(1, Scalar("SELECT COUNT(*) FROM system_Log WHERE Message LIKE @p0", "%“" + tag + "%”成功"));
+            Assert.Equal(1, Site.Scalar("SELECT COUNT(*) FROM WebOA_News WHERE Id IN (@p0, @p1)", a, old));
+            Assert.Equal(1, Site.Scalar("SELECT COUNT(*) FROM system_Log WHERE Message LIKE @p0", "%“" + tag + "%”成功"));
         }
 
         [Fact]
         public void AdminListPageMethodsListAndDeleteOnlyOwnItems()
         {
-            string tag = Tag();
+            string tag = Site.Tag("n");
             var admin = Site.Login();
             int mine = NewNews(admin, tag, Bytes(10));
             Assert.Contains("0001", admin.Call("App/OA/News/Adm/List.aspx", "getKind", "{}"));
@@ -135,28 +119,28 @@ namespace WebOA.Tests
             Assert.DoesNotContain(tag, other.Call("App/OA/News/Adm/List.aspx", "getList", "{\"kind\":\"\",\"search\":\"" + tag + "\"}"));
             Assert.Contains("\\\"data\\\":false", other.Call("App/OA/News/Adm/List.aspx", "delData", "{\"id\":\"" + mine + "\"}"));
             Assert.Contains("\\\"data\\\":true", admin.Call("App/OA/News/Adm/List.aspx", "delData", "{\"id\":\"" + mine + "\"}"));
-            Assert.Equal(0, Scalar("SELECT COUNT(*) FROM WebOA_News WHERE Id = @p0", mine));
+            Assert.Equal(0, Site.Scalar("SELECT COUNT(*) FROM WebOA_News WHERE Id = @p0", mine));
         }
 
         [Fact]
         public void UploadAddsAttachmentsAndRefusesOneOverTheSizeLimit()
         {
             var site = Site.Login();
-            int id = NewNews(site, Tag(), Bytes(10));
+            int id = NewNews(site, Site.Tag("n"), Bytes(10));
             string reply = site.Upload("App/OA/News/Adm/Upload.ashx", new Dictionary<string, string> { { "id", id.ToString() } },
                 Tuple.Create("b.txt", Bytes(3000)), Tuple.Create("big.bin", new byte[11 * 1024 * 1024]));
             Assert.Contains("\"fid\":1,\"fileName\":\"b.txt\"", reply);
             Assert.Contains("下列附件大小超出10M限制，上传失败！", reply);
             Assert.Contains("big.bin", reply);
-            Assert.Equal(3000, Scalar("SELECT File1Size FROM WebOA_News WHERE Id = @p0", id));
-            Assert.Equal(DBNull.Value, Scalar("SELECT File2Name FROM WebOA_News WHERE Id = @p0", id));
+            Assert.Equal(3000, Site.Scalar("SELECT File1Size FROM WebOA_News WHERE Id = @p0", id));
+            Assert.Equal(DBNull.Value, Site.Scalar("SELECT File2Name FROM WebOA_News WHERE Id = @p0", id));
         }
 
         [Fact]
         public void UploadRefusesAnEleventhAttachment()
         {
             var site = Site.Login();
-            int id = NewNews(site, Tag(), Bytes(10));
+            int id = NewNews(site, Site.Tag("n"), Bytes(10));
             var files = new Tuple<string, byte[]>[9];
             for (int i = 0; i < 9; i++) files[i] = Tuple.Create("f" + i + ".txt", Bytes(5));
             Assert.Contains("\"fid\":9", site.Upload("App/OA/News/Adm/Upload.ashx", new Dictionary<string, string> { { "id", id.ToString() } }, files));
@@ -166,7 +150,7 @@ namespace WebOA.Tests
         [Fact]
         public void NewsListsWhatTheUserMayRead()
         {
-            string tag = Tag();
+            string tag = Site.Tag("n");
             var admin = Site.Login();
             NewNews(admin, tag, Bytes(10));
             var site = Site.Login("wangwu", "123456");
@@ -177,7 +161,7 @@ namespace WebOA.Tests
         [Fact]
         public void DesktopWidgetListsUnreadNewsOnly()
         {
-            string tag = Tag();
+            string tag = Site.Tag("n");
             var admin = Site.Login();
             int id = NewNews(admin, tag, Bytes(10));
             var site = Site.Login("wangwu", "123456");
@@ -190,7 +174,7 @@ namespace WebOA.Tests
         [Fact]
         public void ViewShowsItemServesAttachmentsAndRecordsReadAndReceipt()
         {
-            string tag = Tag();
+            string tag = Site.Tag("n");
             var admin = Site.Login();
             byte[] file = Bytes(5000);
             int id = NewNews(admin, tag, file);
@@ -202,27 +186,27 @@ namespace WebOA.Tests
             Assert.Equal(file, site.GetBytes("App/OA/News/File.ashx?id=" + id + "&fid=0&down=1"));
             Assert.Equal(file, site.GetBytes("app/oa/news/file.ashx?id=" + id + "&fid=0&down=1"));
             Assert.Null(site.GetBytes("App/OA/News/File.ashx?id=" + id + "&fid=1"));
-            Assert.Equal("zhangsan", Scalar("SELECT RuleRead FROM WebOA_News WHERE Id = @p0", id));
-            Assert.Equal(1, Scalar("SELECT COUNT(*) FROM system_View WHERE TableName = 'WebOA_News' AND RowId = @p0 AND UserName = 'zhangsan'", id));
+            Assert.Equal("zhangsan", Site.Scalar("SELECT RuleRead FROM WebOA_News WHERE Id = @p0", id));
+            Assert.Equal(1, Site.Scalar("SELECT COUNT(*) FROM system_View WHERE TableName = 'WebOA_News' AND RowId = @p0 AND UserName = 'zhangsan'", id));
 
             string data = site.Call("App/OA/News/View.aspx", "getData", "{\"id\":\"" + id + "\"}");
             Assert.Contains(tag, data);
             Assert.Contains("/app/oa/news/file.ashx?id=" + id + "&fid=0&down=1", data);
             site.Call("App/OA/News/View.aspx", "setData", "{\"id\":\"" + id + "\"}");
-            Assert.Equal(2, Scalar("SELECT COUNT(*) FROM system_View WHERE TableName = 'WebOA_News' AND RowId = @p0 AND UserName = 'zhangsan'", id));
+            Assert.Equal(2, Site.Scalar("SELECT COUNT(*) FROM system_View WHERE TableName = 'WebOA_News' AND RowId = @p0 AND UserName = 'zhangsan'", id));
             site.Call("App/OA/News/View.aspx", "setRevert", "{\"id\":\"" + id + "\"}");
-            Assert.Equal(1, Scalar("SELECT RevertAmount FROM WebOA_News WHERE Id = @p0", id));
-            Assert.Equal(1, Scalar("SELECT COUNT(*) FROM system_Revert WHERE TableName = 'WebOA_News' AND RowId = @p0 AND UserName = 'zhangsan'", id));
+            Assert.Equal(1, Site.Scalar("SELECT RevertAmount FROM WebOA_News WHERE Id = @p0", id));
+            Assert.Equal(1, Site.Scalar("SELECT COUNT(*) FROM system_Revert WHERE TableName = 'WebOA_News' AND RowId = @p0 AND UserName = 'zhangsan'", id));
         }
 
         [Fact]
         public void ItemOfAKindTheUserMayNotReadShowsNowhere()
         {
-            string tag = Tag();
+            string tag = Site.Tag("n");
             var admin = Site.Login();
-            string code = (string)Scalar("SELECT MAX(Code) FROM WebOA_NewsKind WHERE LEN(Code) = 4");
+            string code = (string)Site.Scalar("SELECT MAX(Code) FROM WebOA_NewsKind WHERE LEN(Code) = 4");
             code = (int.Parse(code) + 1).ToString("0000");
-            Scalar("INSERT INTO WebOA_NewsKind (ParentId, Code, Name, OrderNo, Censor, RuleRead) VALUES (0, @p0, @p1, 999, 1, '0001')", code, tag);
+            Site.Scalar("INSERT INTO WebOA_NewsKind (ParentId, Code, Name, OrderNo, Censor, RuleRead) VALUES (0, @p0, @p1, 999, 1, '0001')", code, tag);
             int id = NewNews(admin, tag, Bytes(10), code);
             var site = Site.Login("wangwu", "123456");
             Assert.DoesNotContain(tag, site.Call("App/OA/News/News.aspx", "getList", "{\"timestamp\":\"\"}"));

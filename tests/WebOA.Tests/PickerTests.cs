@@ -11,22 +11,7 @@ namespace WebOA.Tests
     {
         static int Insert(string sql, params object[] values)
         {
-            using (var conn = new SqlConnection(StandInTests.Conn))
-            {
-                conn.Open();
-                var cmd = new SqlCommand(sql + "; SELECT SCOPE_IDENTITY()", conn);
-                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                return Convert.ToInt32(cmd.ExecuteScalar());
-            }
-        }
-
-        static string Tag() { return "p" + Guid.NewGuid().ToString("N").Substring(0, 10); }
-
-        static Dictionary<string, string> Form(params string[] pairs)
-        {
-            var form = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2) form[pairs[i]] = pairs[i + 1];
-            return form;
+            return Convert.ToInt32(Site.Scalar(sql + "; SELECT SCOPE_IDENTITY()", values));
         }
 
         static string Box(Site site, string user) =>
@@ -41,15 +26,15 @@ namespace WebOA.Tests
             site.Get("App/com/SelectUserAffair.aspx?frm=f1");
             foreach (var name in new[] { "办公室", "技术部", "张三", "李四", "王五" }) Assert.Contains(">" + name + "<", site.Html);
 
-            site.Post(Form("ddl_Expand", "0", "__EVENTTARGET", "ddl_Expand"));
+            site.Post(Site.Form("ddl_Expand", "0", "__EVENTTARGET", "ddl_Expand"));
             Assert.Contains("id=\"TreeView1_ExpandStates\" value=\"|\"", site.Html);
-            site.Post(Form("ddl_Expand", "-1", "__EVENTTARGET", "ddl_Expand"));
+            site.Post(Site.Form("ddl_Expand", "-1", "__EVENTTARGET", "ddl_Expand"));
             Assert.Contains("|0_1|", site.Html);
 
-            site.Post(Form("tbx_Keyword", "李", "btnSearch", "搜索"));
+            site.Post(Site.Form("tbx_Keyword", "李", "btnSearch", "搜索"));
             Assert.Contains(">李四<", site.Html);
             Assert.DoesNotContain(">张三<", site.Html);
-            site.Post(Form("tbx_Keyword", "李", Box(site, "lisi"), "on", "btn_Ok", "确定"));
+            site.Post(Site.Form("tbx_Keyword", "李", Box(site, "lisi"), "on", "btn_Ok", "确定"));
             Assert.Equal("<script language='javascript'>parent.parent.popup(new Array('f1','lisi','李四'));</script>", site.Html);
         }
 
@@ -78,7 +63,7 @@ namespace WebOA.Tests
             Assert.Contains("title=\"lisi\" checked=\"checked\"", admin.Html);
             Assert.Contains("name=\"TreeView1_cs_1_1\" type=\"checkbox\" checked=\"checked\"", admin.Html);
             Assert.DoesNotContain("title=\"zhangsan\" checked", admin.Html);
-            admin.Post(Form("btn_Ok", "确定"));
+            admin.Post(Site.Form("btn_Ok", "确定"));
             Assert.Contains("popup(new Array('','',''))", admin.Html);
 
             var user = Site.Login("zhangsan", "123456");
@@ -90,20 +75,20 @@ namespace WebOA.Tests
         [Fact]
         public void FilePickerListsStoredAttachmentsByKindOrKeyword()
         {
-            string tag = Tag();
+            string tag = Site.Tag("p");
             int id = Insert("INSERT INTO WebOA_News (Subject, Addresser, File0Name, File0Size, File3Name, File3Size) VALUES (@p0, 'admin', @p1, 6, @p2, 7)",
                 tag, tag + ".txt", tag + ".doc");
             Insert("INSERT INTO WebOA_News (Subject, Addresser, File0Name, File0Size) VALUES (@p0, 'zhangsan', @p1, 6)", tag, tag + ".xls");
             var site = Site.Login();
             site.Get("App/com/SelectFile.aspx");
-            site.Post(Form("tbx_Keyword", tag, "btnSearch", "搜索"));
+            site.Post(Site.Form("tbx_Keyword", tag, "btnSearch", "搜索"));
             Assert.Equal(2, Picks(site));
             Assert.Contains("data-value='" + id + ",3' data-text='" + tag + ".doc'", site.Html);
             Assert.DoesNotContain(tag + ".xls", site.Html);
 
-            site.Post(Form("tbx_Keyword", tag, "ddl_Kind", "0001", "__EVENTTARGET", "ddl_Kind"));
+            site.Post(Site.Form("tbx_Keyword", tag, "ddl_Kind", "0001", "__EVENTTARGET", "ddl_Kind"));
             Assert.DoesNotContain(tag, site.Html);
-            site.Post(Form("tbx_Keyword", tag, "ddl_Kind", "0001", "btnSearch", "搜索"));
+            site.Post(Site.Form("tbx_Keyword", tag, "ddl_Kind", "0001", "btnSearch", "搜索"));
             Assert.Contains("<option selected=\"selected\" value=\"\">", site.Html);
             Assert.Equal(2, Picks(site));
         }
@@ -111,22 +96,22 @@ namespace WebOA.Tests
         [Fact]
         public void AffairFilePickerListsTheOwnAffairsBySubjectAndKeyword()
         {
-            string tag = Tag();
+            string tag = Site.Tag("p");
             int first = Insert("INSERT INTO WebOA_Affair (Kind, Team, Subject, Addresser, File0Name, File0Size) VALUES ('0001', '9999', @p0, 'admin', 'a.txt', 1)", tag + "一");
             int second = Insert("INSERT INTO WebOA_Affair (Kind, Team, Subject, Addresser, File2Name, File2Size) VALUES ('0001', '9999', @p0, 'admin', 'b.txt', 1)", tag + "二");
             Insert("INSERT INTO WebOA_Affair (Kind, Team, Subject, Addresser, File0Name, File0Size) VALUES ('0001', '9999', @p0, 'zhangsan', 'c.txt', 1)", tag + "三");
             var site = Site.Login();
             site.Get("App/com/SelectFileAffair.aspx");
-            site.Post(Form("tbxKeyword", tag, "btnSearch", "搜索"));
+            site.Post(Site.Form("tbxKeyword", tag, "btnSearch", "搜索"));
             Assert.Equal(2, Regex.Matches(site.Html, "<option[^>]*>" + tag).Count);
             Assert.Contains("data-value='" + second + ",2' data-text='b.txt'", site.Html);
             Assert.Equal(1, Picks(site));
 
-            site.Post(Form("tbxKeyword", tag, "ddlSubject", first.ToString(), "__EVENTTARGET", "ddlSubject"));
+            site.Post(Site.Form("tbxKeyword", tag, "ddlSubject", first.ToString(), "__EVENTTARGET", "ddlSubject"));
             Assert.Contains("data-value='" + first + ",0' data-text='a.txt'", site.Html);
             Assert.Equal(1, Picks(site));
 
-            site.Post(Form("tbxKeyword", tag + "三", "btnSearch", "搜索"));
+            site.Post(Site.Form("tbxKeyword", tag + "三", "btnSearch", "搜索"));
             Assert.DoesNotContain("<option", site.Html);
             Assert.Equal(0, Picks(site));
         }

@@ -10,6 +10,8 @@ namespace WebOA.Tests
     /// <summary>A browser session on the running site (WEBOA_URL, default the start script's port).</summary>
     public class Site
     {
+        public static readonly string Db = Environment.GetEnvironmentVariable("WEBOA_DB")
+            ?? "Data Source=127.0.0.1,14330;Initial Catalog=WebOA;User ID=weboa;Password=weboa";
         public static readonly string Root = (Environment.GetEnvironmentVariable("WEBOA_URL") ?? "http://127.0.0.1:8080/").TrimEnd('/') + "/";
         readonly HttpClient client;
         public string Html = "";
@@ -18,6 +20,28 @@ namespace WebOA.Tests
         public Site()
         {
             client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { Timeout = TimeSpan.FromSeconds(120) };
+        }
+
+        /// <summary>Runs sql on the site's database, values as @p0, @p1, ...; returns the first value.</summary>
+        public static object Scalar(string sql, params object[] values)
+        {
+            using (var conn = new System.Data.SqlClient.SqlConnection(Db))
+            {
+                conn.Open();
+                var cmd = new System.Data.SqlClient.SqlCommand(sql, conn);
+                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        /// <summary>A unique text that marks one test's rows.</summary>
+        public static string Tag(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 10); }
+
+        public static Dictionary<string, string> Form(params string[] pairs)
+        {
+            var form = new Dictionary<string, string>();
+            for (int i = 0; i < pairs.Length; i += 2) form[pairs[i]] = pairs[i + 1];
+            return form;
         }
 
         public static Site Login(string user = "admin", string password = "admin123")

@@ -8,12 +8,9 @@ namespace WebOA.Tests
     /// <summary>The database stand-in through Mono's SqlClient, as the site uses it.</summary>
     public class StandInTests
     {
-        internal static readonly string Conn = Environment.GetEnvironmentVariable("WEBOA_DB")
-            ?? "Data Source=127.0.0.1,14330;Initial Catalog=WebOA;User ID=weboa;Password=weboa";
-
         static DataTable Table(string sql, params SqlParameter[] parameters)
         {
-            using (var adapter = new SqlDataAdapter(sql, Conn))
+            using (var adapter = new SqlDataAdapter(sql, Site.Db))
             {
                 adapter.SelectCommand.Parameters.AddRange(parameters);
                 var table = new DataTable();
@@ -46,7 +43,7 @@ namespace WebOA.Tests
         [Fact]
         public void InsertThenScopeIdentityReturnsTheNewId()
         {
-            using (var conn = new SqlConnection(Conn))
+            using (var conn = new SqlConnection(Site.Db))
             {
                 conn.Open();
                 var insert = new SqlCommand("INSERT INTO system_Message (Users, Message) VALUES (@Users, 'x'); SELECT SCOPE_IDENTITY()", conn);
@@ -60,7 +57,7 @@ namespace WebOA.Tests
         [Fact]
         public void WrongStatementIsASqlExceptionAndTheConnectionGoesOn()
         {
-            using (var conn = new SqlConnection(Conn))
+            using (var conn = new SqlConnection(Site.Db))
             {
                 conn.Open();
                 Assert.Throws<SqlException>(() => new SqlCommand("SELECT NoSuchColumn FROM system_UserDetail", conn).ExecuteScalar());

@@ -14,7 +14,7 @@ namespace WebOA.Tests
             Assert.Contains("用户名或密码错误", wrong.Html);
 
             string mark = "J0-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            using (var conn = new SqlConnection(StandInTests.Conn))
+            using (var conn = new SqlConnection(Site.Db))
             {
                 conn.Open();
                 var insert = new SqlCommand("INSERT INTO WebOA_Affair (Subject, Recipients, Censor, SendTime) VALUES (@Mark + 'affair', 'admin', 1, getdate());" +
