@@ -184,6 +184,12 @@ class Translator
                 list.Add(new Node { Kind = Kind.Ident, Text = s.Substring(i + 1, e - i - 1) });
                 i = Math.Min(n, e + 1);
             }
+            else if (c == '0' && i + 1 < n && (s[i + 1] == 'x' || s[i + 1] == 'X'))
+            {
+                int b = i += 2;
+                while (i < n && Uri.IsHexDigit(s[i])) i++;
+                list.Add(Node.W("'\\x" + s.Substring(b, i - b) + "'::bytea"));   // binary literal
+            }
             else if (char.IsDigit(c) || (c == '.' && i + 1 < n && char.IsDigit(s[i + 1])))
             {
                 int b = i;
