@@ -383,7 +383,9 @@ INSERT INTO WebOA_NewsKind (ParentId, Code, Name, OrderNo, Total, Priority, Cens
 INSERT INTO WebOA_News (Kind, Subject, Body, Censor, Addresser, AddresserText, File0, File0Name, File0Type, File0Size)
     VALUES (N'0001', N'欢迎使用 WebOA', N'发起事务、待办事务与信息中心的使用说明见附件。', 1, N'admin', N'系统管理员',
         0x5765624F4120E58A9EE585ACE887AAE58AA8E58C96EFBC9AE58F91E8B5B7E4BA8BE58AA1E38081E5BE85E58A9EE4BA8BE58AA1E38081E4BFA1E681AFE4B8ADE5BF83E380820A, N'使用说明.txt', N'text/plain', 70);
-INSERT INTO WebOA_Affair (Kind, Team, Title, Subject, Body, Censor, Addresser, AddresserText, Recipients, RecipientsText,
+INSERT INTO WebOA_Affair (Kind, Team, Title, Subject, Body, Comment, Censor, Addresser, AddresserText, Recipients, RecipientsText, RuleRead,
         File0, File0Name, File0Type, File0Size)
-    VALUES (N'0001', N'9999', N'请假审批', N'WebOA 使用说明', N'附件为使用说明。', 1, N'admin', N'系统管理员', N'admin', N'系统管理员',
+    VALUES (N'0001', N'9999', N'请假审批', N'WebOA 使用说明', N'附件为使用说明。',
+        N'{"index":0,"node":"0001","nodeText":"请假审批","clerk":"admin","clerkText":"系统管理员","date":"2026-01-01 09:00","result":"提交","opinion":""}',
+        1, N'admin', N'系统管理员', N'admin', N'系统管理员', N'admin',
         0x5765624F4120E58A9EE585ACE887AAE58AA8E58C96EFBC9AE58F91E8B5B7E4BA8BE58AA1E38081E5BE85E58A9EE4BA8BE58AA1E38081E4BFA1E681AFE4B8ADE5BF83E380820A, N'使用说明.txt', N'text/plain', 70);
