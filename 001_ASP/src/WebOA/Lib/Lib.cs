@@ -307,17 +307,9 @@ namespace Web
     {
         public static bool messageStock(string users, string names, string phones, string message, string source)
         {
-            using (SqlConnection connection = new SqlConnection(WebOA.Lib.ConnWebOA))
-            using (SqlCommand command = new SqlCommand("INSERT INTO system_Message (Users, Names, Phones, Message, Source, SendTime) VALUES (@Users, @Names, @Phones, @Message, @Source, GETDATE())", connection))
-            {
-                command.Parameters.AddWithValue("@Users", users ?? "");
-                command.Parameters.AddWithValue("@Names", names ?? "");
-                command.Parameters.AddWithValue("@Phones", phones ?? "");
-                command.Parameters.AddWithValue("@Message", message ?? "");
-                command.Parameters.AddWithValue("@Source", source ?? "");
-                connection.Open();
-                return command.ExecuteNonQuery() > 0;
-            }
+            return WebOA.Lib.Execute("INSERT INTO system_Message (Users, Names, Phones, Message, Source, SendTime) VALUES (@Users, @Names, @Phones, @Message, @Source, GETDATE())",
+                WebOA.Lib.Param("@Users", users ?? ""), WebOA.Lib.Param("@Names", names ?? ""), WebOA.Lib.Param("@Phones", phones ?? ""),
+                WebOA.Lib.Param("@Message", message ?? ""), WebOA.Lib.Param("@Source", source ?? "")) > 0;
         }
     }
 }
