@@ -12,20 +12,10 @@ namespace WebOA.Tests
         /// <summary>An affair row as Post.aspx and Work.aspx write it; the clerks are the steps' record.</summary>
         static int NewAffair(string subject, string team, string recipients, string addresser, string clerk, int censor = 1, int daysAgo = 0)
         {
-            using (var conn = new SqlConnection(Site.Db))
-            {
-                conn.Open();
-                var cmd = new SqlCommand("INSERT INTO WebOA_Affair (kind, team, title, subject, body, comment, recipients, recipientsText, addresser, addresserText, censor, sendTime)"
-                    + " VALUES ('0001', @Team, N'请假审批', @Subject, N'', @Comment, @Recipients, @Recipients, @Addresser, @Addresser, @Censor, DATEADD(day, @Days, getdate())); SELECT SCOPE_IDENTITY()", conn);
-                cmd.Parameters.AddWithValue("@Team", team);
-                cmd.Parameters.AddWithValue("@Subject", subject);
-                cmd.Parameters.AddWithValue("@Comment", "{\"index\":0,\"node\":\"0001\",\"clerk\":\"" + addresser + "\"},{\"index\":1,\"node\":\"00010001\",\"clerk\":\"" + clerk + "\"}");
-                cmd.Parameters.AddWithValue("@Recipients", recipients);
-                cmd.Parameters.AddWithValue("@Addresser", addresser);
-                cmd.Parameters.AddWithValue("@Censor", censor);
-                cmd.Parameters.AddWithValue("@Days", -daysAgo);
-                return Convert.ToInt32(cmd.ExecuteScalar());
-            }
+            return Convert.ToInt32(Site.Scalar("INSERT INTO WebOA_Affair (kind, team, title, subject, body, comment, recipients, recipientsText, addresser, addresserText, censor, sendTime)"
+                + " VALUES ('0001', @p0, N'请假审批', @p1, N'', @p2, @p3, @p3, @p4, @p4, @p5, DATEADD(day, @p6, getdate())); SELECT SCOPE_IDENTITY()",
+                team, subject, "{\"index\":0,\"node\":\"0001\",\"clerk\":\"" + addresser + "\"},{\"index\":1,\"node\":\"00010001\",\"clerk\":\"" + clerk + "\"}",
+                recipients, addresser, censor, -daysAgo));
         }
 
         static object Censor(int id)
@@ -67,13 +57,7 @@ namespace WebOA.Tests
             NewAffair(tag + " dept", "00010001", "0002", "lisi", "lisi");
             NewAffair(tag + " other", "00010001", "zhangsan", "lisi", "lisi");
             int ended = NewAffair(tag + " ended", "9999", "wangwu", "lisi", "lisi");
-            using (var conn = new SqlConnection(Site.Db))
-            {
-                conn.Open();
-                var cmd = new SqlCommand("UPDATE WebOA_Affair SET RuleRead = N'admin,wangwu' WHERE Id = @Id", conn);
-                cmd.Parameters.AddWithValue("@Id", ended);
-                cmd.ExecuteNonQuery();
-            }
+            Site.Scalar("UPDATE WebOA_Affair SET RuleRead = N'admin,wangwu' WHERE Id = @p0", ended);
             var site = Site.Login("wangwu", "123456");
             site.Get("App/OA/Affair/Receive.aspx");
             string html = Search(site, tag);

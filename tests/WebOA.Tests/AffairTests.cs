@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -9,17 +8,6 @@ namespace WebOA.Tests
     public class AffairTests
     {
         const string PostPage = "App/OA/Affair/Post.aspx", WorkPage = "App/OA/Affair/Work.aspx", ViewPage = "App/OA/Affair/View.aspx";
-
-        static object Scalar(string sql, params object[] nameValues)
-        {
-            using (var conn = new SqlConnection(Site.Db))
-            {
-                conn.Open();
-                var cmd = new SqlCommand(sql, conn);
-                for (int i = 0; i < nameValues.Length; i += 2) cmd.Parameters.AddWithValue((string)nameValues[i], nameValues[i + 1]);
-                return cmd.ExecuteScalar();
-            }
-        }
 
         /// <summary>A page method's answer: the JSON text of "d".</summary>
         static string Call(Site site, string page, string method, string json)
@@ -35,9 +23,9 @@ namespace WebOA.Tests
         {
             string sql = "INSERT INTO WebOA_Affair (Addresser, Subject, Team";
             for (int i = 0; i < count; i++) sql += ", File" + i + ", File" + i + "Name, File" + i + "Type, File" + i + "Size";
-            sql += ") VALUES (@User, N'源', '9999'";
-            for (int i = 0; i < count; i++) sql += ", @File, N'f" + i + ".txt', 'text/plain', 5";
-            return Convert.ToInt32(Scalar(sql + "); SELECT SCOPE_IDENTITY()", "@User", user, "@File", new byte[] { 1, 2, 3, 4, 5 }));
+            sql += ") VALUES (@p0, N'源', '9999'";
+            for (int i = 0; i < count; i++) sql += ", @p1, N'f" + i + ".txt', 'text/plain', 5";
+            return Convert.ToInt32(Site.Scalar(sql + "); SELECT SCOPE_IDENTITY()", user, new byte[] { 1, 2, 3, 4, 5 }));
         }
 
         static string SetData(Site site, string id, string subject, string verify)
@@ -71,14 +59,14 @@ namespace WebOA.Tests
             Assert.Contains("\"Code\":\"0001\"", Call(admin, PostPage, "getKind", "{}"));
             Assert.Contains("\"Code\":\"00010001\"", Call(admin, PostPage, "getNode", "{\"node\":\"0001\",\"nextNode\":\"\"}"));
             Assert.Contains("\"clerk\":\"zhangsan\"", Call(admin, PostPage, "getClerk", "{\"nextNode\":\"00010001\"}"));
-            string before = Scalar("SELECT RuleList FROM WebOA_AffairKind WHERE Code = '0001'").ToString();
+            string before = Site.Scalar("SELECT RuleList FROM WebOA_AffairKind WHERE Code = '0001'").ToString();
             string tag = Site.Tag("t");
             int id = PostAffair(admin, tag);
 
-            Assert.Equal(tag, Scalar("SELECT Subject FROM WebOA_Affair WHERE Id = @Id AND Team = '00010001' AND Recipients = 'zhangsan' AND Censor = 1 AND File0Name = 'f0.txt'", "@Id", id));
-            Assert.Equal("请假" + before, Scalar("SELECT OrderNo FROM WebOA_Affair WHERE Id = @Id", "@Id", id));
-            Assert.Equal((int.Parse(before) + 1).ToString().PadLeft(before.Length, '0'), Scalar("SELECT RuleList FROM WebOA_AffairKind WHERE Code = '0001'"));
-            Assert.Equal("zhangsan", Scalar("SELECT Users FROM system_Message WHERE Message LIKE @Tag", "@Tag", tag + "%"));
+            Assert.Equal(tag, Site.Scalar("SELECT Subject FROM WebOA_Affair WHERE Id = @p0 AND Team = '00010001' AND Recipients = 'zhangsan' AND Censor = 1 AND File0Name = 'f0.txt'", id));
+            Assert.Equal("请假" + before, Site.Scalar("SELECT OrderNo FROM WebOA_Affair WHERE Id = @p0", id));
+            Assert.Equal((int.Parse(before) + 1).ToString().PadLeft(before.Length, '0'), Site.Scalar("SELECT RuleList FROM WebOA_AffairKind WHERE Code = '0001'"));
+            Assert.Equal("zhangsan", Site.Scalar("SELECT Users FROM system_Message WHERE Message LIKE @p0", tag + "%"));
         }
 
         [Fact]
@@ -100,7 +88,7 @@ namespace WebOA.Tests
             var admin = Site.Login();
             Assert.Contains("\"Code\":\"9999\"", Call(admin, WorkPage, "getNode", "{\"node\":\"00010002\",\"nextNode\":\"\"}"));
             Assert.Contains("数据保存成功", Hand(admin, id, "00010002", "办结", "9999", "*传阅【流程结束】", "同意", "admin", Verify(Call(admin, WorkPage, "getData", "{\"id\":\"" + id + "\"}"))));
-            Assert.Equal("9999", Scalar("SELECT Team FROM WebOA_Affair WHERE Id = @Id AND File1Name IS NULL AND Comment LIKE '%\"clerk\":\"zhangsan\"%可以%'", "@Id", id));
+            Assert.Equal("9999", Site.Scalar("SELECT Team FROM WebOA_Affair WHERE Id = @p0 AND File1Name IS NULL AND Comment LIKE '%\"clerk\":\"zhangsan\"%可以%'", id));
         }
 
         [Fact]
@@ -113,7 +101,7 @@ namespace WebOA.Tests
             string data = Call(clerk, ViewPage, "getData", "{\"id\":\"" + id + "\"}");
             Assert.Contains("\"nodeText\":\"请假审批\"", data);
             Assert.Contains("第1次打印", data);
-            Assert.Equal(1, Scalar("SELECT COUNT(*) FROM system_View WHERE TableName = 'WebOA_Affair' AND RowId = @Id AND UserName = 'zhangsan'", "@Id", id));
+            Assert.Equal(1, Site.Scalar("SELECT COUNT(*) FROM system_View WHERE TableName = 'WebOA_Affair' AND RowId = @p0 AND UserName = 'zhangsan'", id));
             Assert.Contains("true", Call(clerk, ViewPage, "setPrint", "{\"id\":\"" + id + "\"}"));
             Assert.Contains("第2次打印", Call(admin, ViewPage, "getData", "{\"id\":\"" + id + "\"}"));
         }
@@ -129,7 +117,7 @@ namespace WebOA.Tests
             Assert.Contains("请不要重复提交", SetData(admin, "", tag, stale));
             Assert.Contains("数据保存成功", SetData(admin, "", tag, fresh));
             Assert.Contains("请不要重复提交", SetData(admin, "", tag, fresh));
-            Assert.Equal(1, Scalar("SELECT COUNT(*) FROM WebOA_Affair WHERE Subject = @Tag", "@Tag", tag));
+            Assert.Equal(1, Site.Scalar("SELECT COUNT(*) FROM WebOA_Affair WHERE Subject = @p0", tag));
 
             int id = PostAffair(admin, Site.Tag("t"));
             var clerk = Site.Login("zhangsan", "123456");
@@ -162,7 +150,7 @@ namespace WebOA.Tests
             int id = PostAffair(Site.Login(), tag);
             var clerk = Site.Login("zhangsan", "123456");
             Assert.Contains("数据保存成功", Hand(clerk, id, "00010001", "部门审批", "0001", "请假审批", "退回", "admin", Verify(Call(clerk, WorkPage, "getData", "{\"id\":\"" + id + "\"}"))));
-            Assert.Equal("s【系统管理员】——请假审批 ← 部门审批：张三退回", Scalar("SELECT Message FROM system_Message WHERE Users = 'admin' AND Message LIKE 's【%' ORDER BY Id DESC"));
+            Assert.Equal("s【系统管理员】——请假审批 ← 部门审批：张三退回", Site.Scalar("SELECT Message FROM system_Message WHERE Users = 'admin' AND Message LIKE 's【%' ORDER BY Id DESC"));
             Assert.Contains("\"team\":\"0001\"", Call(Site.Login(), WorkPage, "getData", "{\"id\":\"" + id + "\"}"));
         }
 

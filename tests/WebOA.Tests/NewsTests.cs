@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -9,6 +8,14 @@ namespace WebOA.Tests
     /// <summary>The news pages: categories (J12), admin list (J13), upload (J14), News (J15), desktop widget (J16), View and File.ashx (J17).</summary>
     public class NewsTests
     {
+        /// <summary>A new top category named name with the given RuleRead; its code.</summary>
+        static string NewKind(string name, string ruleRead)
+        {
+            string code = (int.Parse((string)Site.Scalar("SELECT MAX(Code) FROM WebOA_NewsKind WHERE LEN(Code) = 4")) + 1).ToString("0000");
+            Site.Scalar("INSERT INTO WebOA_NewsKind (ParentId, Code, Name, OrderNo, Censor, RuleRead) VALUES (0, @p0, @p1, 999, 1, @p2)", code, name, (object)ruleRead ?? DBNull.Value);
+            return code;
+        }
+
         static byte[] Bytes(int n)
         {
             var bytes = new byte[n];
@@ -71,9 +78,7 @@ namespace WebOA.Tests
         {
             string tag = Site.Tag("n");
             var site = Site.Login();
-            string code = (string)Site.Scalar("SELECT MAX(Code) FROM WebOA_NewsKind WHERE LEN(Code) = 4");
-            code = (int.Parse(code) + 1).ToString("0000");
-            Site.Scalar("INSERT INTO WebOA_NewsKind (ParentId, Code, Name, OrderNo, Censor) VALUES (0, @p0, @p1, 999, 1)", code, tag);
+            string code = NewKind(tag, null);
             NewNews(site, tag, Bytes(10), code);
             site.Get("App/OA/News/Admin/Kind.aspx");
             SelectNode(site, tag);
@@ -204,9 +209,7 @@ namespace WebOA.Tests
         {
             string tag = Site.Tag("n");
             var admin = Site.Login();
-            string code = (string)Site.Scalar("SELECT MAX(Code) FROM WebOA_NewsKind WHERE LEN(Code) = 4");
-            code = (int.Parse(code) + 1).ToString("0000");
-            Site.Scalar("INSERT INTO WebOA_NewsKind (ParentId, Code, Name, OrderNo, Censor, RuleRead) VALUES (0, @p0, @p1, 999, 1, '0001')", code, tag);
+            string code = NewKind(tag, "0001");
             int id = NewNews(admin, tag, Bytes(10), code);
             var site = Site.Login("wangwu", "123456");
             Assert.DoesNotContain(tag, site.Call("App/OA/News/News.aspx", "getList", "{\"timestamp\":\"\"}"));
