@@ -52,6 +52,13 @@ namespace WebOA.Tests
             string code = Code(s, name);
             Assert.Equal(Png, Seal(s, code));
 
+            s.Post(Site.Form("__EVENTTARGET", "lbtNewNode"));
+            s.Post(Site.Form("fmvFlow$tbxName", name + "后", "fmvFlow$lbxTarget", code, "fmvFlow$btnSave", Save));
+            Assert.Equal(total + 2, Total(s));
+            Assert.Matches(new Regex(">" + name + "后</span>.*?lblTargetText[^>]*>" + name + "</span>", RegexOptions.Singleline), s.Html);
+            Edit(s, Code(s, name + "后"));
+            s.Post(Site.Form("__EVENTTARGET", "fmvFlow$lbtDelete"));
+
             Edit(s, code);
             Assert.Contains("value=\"李四\"", s.Html);
             s.Post(Site.Form("fmvFlow$tbxName", name + "改", "fmvFlow$hdfWrite", "zhangsan,lisi", "fmvFlow$tbxWrite", "张三,李四",

@@ -64,6 +64,7 @@ namespace WebOA.App.OA.Affair.Adm
         {
             fmvForm.Visible = fmvReport.Visible = false;
             fmvFlow.ChangeMode(mode);
+            fmvFlow.DataBind();
             fmvFlow.Visible = true;
         }
 
