@@ -25,7 +25,7 @@ namespace WebOA.Tests
 
         static string Search(Site site, string keyword)
         {
-            return site.Post(new Dictionary<string, string> { { "tbx_Keyword", keyword }, { "btnSearch", "搜索" } });
+            return site.Post(Site.Form("tbx_Keyword", keyword, "btnSearch", "搜索"));
         }
 
         static string List(Site site, string page, string date1, string date2, string search)
@@ -99,16 +99,16 @@ namespace WebOA.Tests
             site.Get("App/OA/Affair/Receive.aspx");
             Search(site, tag);
             string size = Regex.Match(site.Html, "name=\"([^\"]*ddlPageSize)\"").Groups[1].Value;
-            site.Post(new Dictionary<string, string> { { "tbx_Keyword", tag }, { size, "10" }, { "__EVENTTARGET", size } });
+            site.Post(Site.Form("tbx_Keyword", tag, size, "10", "__EVENTTARGET", size));
             Assert.Equal(10, Regex.Matches(site.Html, tag + " n").Count);
             Assert.Contains("第2页/共2页", site.Html);
             string index = Regex.Match(site.Html, "name=\"([^\"]*ddlPageIndex)\"").Groups[1].Value;
-            site.Post(new Dictionary<string, string> { { "tbx_Keyword", tag }, { index, "1" }, { "__EVENTTARGET", index } });
+            site.Post(Site.Form("tbx_Keyword", tag, index, "1", "__EVENTTARGET", index));
             Assert.Equal(2, Regex.Matches(site.Html, tag + " n").Count);
 
             string check = Regex.Match(site.Html, "name=\"([^\"]*cbxCheck)\"").Groups[1].Value;
             int first = int.Parse(Regex.Match(site.Html, "Work.aspx\\?id=(\\d+)").Groups[1].Value);
-            site.Post(new Dictionary<string, string> { { "tbx_Keyword", tag }, { check, "on" }, { "__EVENTTARGET", "lbtDraft" } });
+            site.Post(Site.Form("tbx_Keyword", tag, check, "on", "__EVENTTARGET", "lbtDraft"));
             Assert.Equal(false, Censor(first));
             Assert.Equal(true, Censor(ids.Find(i => i != first)));
         }
@@ -144,7 +144,7 @@ namespace WebOA.Tests
             string list = List(site, "Find.aspx", Today, Today, tag);
             Assert.Contains(tag + " ended", list);
             Assert.DoesNotContain(tag + " banned", list);
-            Assert.DoesNotContain(tag, Site.Login("zhangsan", "123456").Call("App/OA/Affair/Find.aspx", "getList", "{\"date1\":\"" + Today + "\",\"date2\":\"" + Today + "\",\"search\":\"" + tag + "\"}"));
+            Assert.DoesNotContain(tag, List(Site.Login("zhangsan", "123456"), "Find.aspx", Today, Today, tag));
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -26,7 +25,7 @@ namespace WebOA.Tests
         /// <summary>A news item as the upload creates it (attachment 0), then given its subject, kind and date.</summary>
         static int NewNews(Site site, string subject, byte[] file, string kind = "0001", int daysAgo = 0)
         {
-            string reply = site.Upload("App/OA/News/Adm/Upload.ashx", new Dictionary<string, string> { { "id", "" } }, Tuple.Create("a.bin", file));
+            string reply = site.Upload("App/OA/News/Adm/Upload.ashx", Site.Form("id", ""), Tuple.Create("a.bin", file));
             int id = int.Parse(Regex.Match(reply, "\"id\":\"(\\d+)\"").Groups[1].Value);
             Site.Scalar("UPDATE WebOA_News SET Subject = @p0, Kind = @p1, Body = N'&lt;b&gt;正文&lt;/b&gt;', SendTime = DATEADD(day, @p2, getdate()) WHERE Id = @p3", subject, kind, -daysAgo, id);
             return id;
@@ -40,7 +39,7 @@ namespace WebOA.Tests
         static string SelectNode(Site site, string name)
         {
             string arg = Regex.Match(site.Html, "__doPostBack\\(&#39;TreeView1&#39;,&#39;([^&]*)&#39;\\)\">" + name + "<").Groups[1].Value;
-            return site.Post(new Dictionary<string, string> { { "__EVENTTARGET", "TreeView1" }, { "__EVENTARGUMENT", arg } });
+            return site.Post(Site.Form("__EVENTTARGET", "TreeView1", "__EVENTARGUMENT", arg));
         }
 
         [Fact]
@@ -49,25 +48,25 @@ namespace WebOA.Tests
             string tag = Site.Tag("n");
             var site = Site.Login();
             site.Get("App/OA/News/Admin/Kind.aspx");
-            site.Post(new Dictionary<string, string> { { Field(site, "btnNew"), "新增分类" } });
-            site.Post(new Dictionary<string, string> { { Field(site, "tbxName"), tag }, { Field(site, "tbxOrderNo"), "999" }, { Field(site, "btnRoot"), "x" } });
+            site.Post(Site.Form(Field(site, "btnNew"), "新增分类"));
+            site.Post(Site.Form(Field(site, "tbxName"), tag, Field(site, "tbxOrderNo"), "999", Field(site, "btnRoot"), "x"));
             Assert.Contains("当前分类增加成功", site.Html);
             string code = (string)Site.Scalar("SELECT Code FROM WebOA_NewsKind WHERE Name = @p0 AND ParentId = 0", tag);
             Assert.Equal(4, code.Length);
 
             SelectNode(site, tag);
-            site.Post(new Dictionary<string, string> { { Field(site, "tbxName"), tag + "c" }, { Field(site, "btnInsert"), "x" } });
+            site.Post(Site.Form(Field(site, "tbxName"), tag + "c", Field(site, "btnInsert"), "x"));
             Assert.Equal(code + "0001", Site.Scalar("SELECT Code FROM WebOA_NewsKind WHERE Name = @p0", tag + "c"));
             Assert.Equal(Site.Scalar("SELECT Id FROM WebOA_NewsKind WHERE Code = @p0", code), Site.Scalar("SELECT ParentId FROM WebOA_NewsKind WHERE Code = @p0", code + "0001"));
 
             SelectNode(site, tag + "c");
             Assert.Contains("value=\"" + tag + "c\"", site.Html);
-            site.Post(new Dictionary<string, string> { { Field(site, "tbxName"), tag + "r" }, { Field(site, "cbx_Priority"), "on" }, { Field(site, "btnUpdate"), "x" } });
+            site.Post(Site.Form(Field(site, "tbxName"), tag + "r", Field(site, "cbx_Priority"), "on", Field(site, "btnUpdate"), "x"));
             Assert.Contains("当前分类修改成功", site.Html);
             Assert.Equal(1, Site.Scalar("SELECT Priority FROM WebOA_NewsKind WHERE Code = @p0", code + "0001"));
 
             SelectNode(site, tag + "r");
-            site.Post(new Dictionary<string, string> { { Field(site, "btnDelete"), "x" } });
+            site.Post(Site.Form(Field(site, "btnDelete"), "x"));
             Assert.Contains("当前分类删除成功", site.Html);
             Assert.Equal(0, Site.Scalar("SELECT COUNT(*) FROM WebOA_NewsKind WHERE Code = @p0", code + "0001"));
             Assert.Equal(1, Site.Scalar("SELECT COUNT(*) FROM system_Log WHERE Message LIKE @p0", "%“" + tag + "r”%"));
@@ -82,7 +81,7 @@ namespace WebOA.Tests
             NewNews(site, tag, Bytes(10), code);
             site.Get("App/OA/News/Admin/Kind.aspx");
             SelectNode(site, tag);
-            site.Post(new Dictionary<string, string> { { Field(site, "btnDelete"), "x" } });
+            site.Post(Site.Form(Field(site, "btnDelete"), "x"));
             Assert.Contains("当前分类下有记录", site.Html);
             Assert.Equal(1, Site.Scalar("SELECT COUNT(*) FROM WebOA_NewsKind WHERE Code = @p0", code));
         }
@@ -95,19 +94,19 @@ namespace WebOA.Tests
             int a = NewNews(site, tag + " a", Bytes(10));
             int old = NewNews(site, tag + " old", Bytes(10), "0001", 400);
             site.Get("App/OA/News/Adm/List.aspx");
-            site.Post(new Dictionary<string, string> { { "tbx_Keyword", tag }, { "btnSearch", "搜索" } });
+            site.Post(Site.Form("tbx_Keyword", tag, "btnSearch", "搜索"));
             Assert.Contains(tag + " a", site.Html);
             Assert.DoesNotContain(tag + " old", site.Html);
             Assert.Contains("当前有1条记录", site.Html);
-            site.Post(new Dictionary<string, string> { { "Date1", DateTime.Today.AddYears(-2).ToShortDateString() }, { "tbx_Keyword", tag }, { "btnSearch", "搜索" } });
+            site.Post(Site.Form("Date1", DateTime.Today.AddYears(-2).ToShortDateString(), "tbx_Keyword", tag, "btnSearch", "搜索"));
             Assert.Contains(tag + " old", site.Html);
-            site.Post(new Dictionary<string, string> { { "tbx_Keyword", "系统管理员" }, { "btnSearch", "搜索" } });
+            site.Post(Site.Form("tbx_Keyword", "系统管理员", "btnSearch", "搜索"));
             Assert.Contains(tag + " a", site.Html);
 
-            site.Post(new Dictionary<string, string> { { "Date1", DateTime.Today.AddYears(-2).ToShortDateString() }, { "tbx_Keyword", tag }, { "btnSearch", "搜索" } });
+            site.Post(Site.Form("Date1", DateTime.Today.AddYears(-2).ToShortDateString(), "tbx_Keyword", tag, "btnSearch", "搜索"));
             string check = Regex.Match(site.Html, "name=\"([^\"]*cbxCheck)\"").Groups[1].Value;
             string delete = Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*lbtDeleteAll)").Groups[1].Value;
-            site.Post(new Dictionary<string, string> { { "Date1", DateTime.Today.AddYears(-2).ToShortDateString() }, { "tbx_Keyword", tag }, { check, "on" }, { "__EVENTTARGET", delete } });
+            site.Post(Site.Form("Date1", DateTime.Today.AddYears(-2).ToShortDateString(), "tbx_Keyword", tag, check, "on", "__EVENTTARGET", delete));
             Assert.Equal(1, Site.Scalar("SELECT COUNT(*) FROM WebOA_News WHERE Id IN (@p0, @p1)", a, old));
             Assert.Equal(1, Site.Scalar("SELECT COUNT(*) FROM system_Log WHERE Message LIKE @p0", "%“" + tag + "%”成功"));
         }
@@ -132,7 +131,7 @@ namespace WebOA.Tests
         {
             var site = Site.Login();
             int id = NewNews(site, Site.Tag("n"), Bytes(10));
-            string reply = site.Upload("App/OA/News/Adm/Upload.ashx", new Dictionary<string, string> { { "id", id.ToString() } },
+            string reply = site.Upload("App/OA/News/Adm/Upload.ashx", Site.Form("id", id.ToString()),
                 Tuple.Create("b.txt", Bytes(3000)), Tuple.Create("big.bin", new byte[11 * 1024 * 1024]));
             Assert.Contains("\"fid\":1,\"fileName\":\"b.txt\"", reply);
             Assert.Contains("下列附件大小超出10M限制，上传失败！", reply);
@@ -148,8 +147,8 @@ namespace WebOA.Tests
             int id = NewNews(site, Site.Tag("n"), Bytes(10));
             var files = new Tuple<string, byte[]>[9];
             for (int i = 0; i < 9; i++) files[i] = Tuple.Create("f" + i + ".txt", Bytes(5));
-            Assert.Contains("\"fid\":9", site.Upload("App/OA/News/Adm/Upload.ashx", new Dictionary<string, string> { { "id", id.ToString() } }, files));
-            Assert.Contains("最多只能上传10个附件", site.Upload("App/OA/News/Adm/Upload.ashx", new Dictionary<string, string> { { "id", id.ToString() } }, Tuple.Create("x.txt", Bytes(5))));
+            Assert.Contains("\"fid\":9", site.Upload("App/OA/News/Adm/Upload.ashx", Site.Form("id", id.ToString()), files));
+            Assert.Contains("最多只能上传10个附件", site.Upload("App/OA/News/Adm/Upload.ashx", Site.Form("id", id.ToString()), Tuple.Create("x.txt", Bytes(5))));
         }
 
         [Fact]

@@ -48,7 +48,7 @@ namespace WebOA.Tests
         {
             var site = new Site();
             site.Get("Login.aspx");
-            site.Post(new Dictionary<string, string> { { "txtUser", user }, { "txtPassword", password }, { "btnLogin", "登录" } });
+            site.Post(Form("txtUser", user, "txtPassword", password, "btnLogin", "登录"));
             return site;
         }
 
