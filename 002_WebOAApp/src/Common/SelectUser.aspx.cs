@@ -26,8 +26,8 @@ namespace WebOA.App.Common
     public partial class SelectUser : System.Web.UI.Page
     {
         /// <summary>
-        /// Whether unit nodes show checkboxes; each page instance starts false, and it is set from
-        /// the session only on the first, non-postback load.
+        /// Whether unit nodes show checkboxes; set from the session on every load, postbacks
+        /// included, so that units added by a search or an expansion show them too.
         /// </summary>
         private bool Mass = false;
 
@@ -39,15 +39,15 @@ namespace WebOA.App.Common
 
             this.tbx_Keyword.Focus();
 
+            Dictionary<string, string> cookie = (Dictionary<string, string>)Session["userData"];
+            // Checkboxes are turned on when the session's "mass" entry exists and is neither
+            // empty nor "0"; for example "1" enables them and "0" leaves them off.
+            if (cookie.ContainsKey("mass") && cookie["mass"].ToString() != "" && cookie["mass"].ToString() != "0")
+            {
+                Mass = true;
+            }
             if (!IsPostBack)
             {
-                Dictionary<string, string> cookie = (Dictionary<string, string>)Session["userData"];
-                // Checkboxes are turned on when the session's "mass" entry exists and is neither
-                // empty nor "0"; for example "1" enables them and "0" leaves them off.
-                if (cookie.ContainsKey("mass") && cookie["mass"].ToString() != "" && cookie["mass"].ToString() != "0")
-                {
-                    Mass = true;
-                }
                 this.PopulateOrganization(this.TreeView1.Nodes[1]);
             }
         }

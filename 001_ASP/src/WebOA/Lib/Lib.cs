@@ -57,14 +57,14 @@ namespace WebOA
             return Query(sql);
         }
 
-        public static DataTable GetTable(string table, string fields, string where)
+        public static DataTable GetTable(string table, string fields, string where, params SqlParameter[] parameters)
         {
-            return Query("SELECT " + fields + " FROM " + table + " WHERE " + where);
+            return Query("SELECT " + fields + " FROM " + table + " WHERE " + where, parameters);
         }
 
-        public static DataRow GetFields(string table, string fields, string where)
+        public static DataRow GetFields(string table, string fields, string where, params SqlParameter[] parameters)
         {
-            DataTable dt = GetTable(table, fields, where);
+            DataTable dt = GetTable(table, fields, where, parameters);
             return dt.Rows.Count > 0 ? dt.Rows[0] : null;
         }
 
@@ -84,9 +84,9 @@ namespace WebOA
             return UPD(table, set, where) > 0;
         }
 
-        public static int DEL(string table, string where)
+        public static int DEL(string table, string where, params SqlParameter[] parameters)
         {
-            return Execute("DELETE FROM " + table + " WHERE " + where);
+            return Execute("DELETE FROM " + table + " WHERE " + where, parameters);
         }
 
         public static int Count(string table, string where)

@@ -32,7 +32,8 @@ namespace WebOA.App.OA.Affair
 
         protected void SqlDataSource1_Init(object sender, EventArgs e)
         {
-            SqlDataSource1.SelectCommand += " AND (Team <> '9999' OR ',' + ISNULL(RuleRead,'') + ',' NOT LIKE '%," + HttpContext.Current.User.Identity.Name + ",%') AND " + Web.Lib.MyRule("Recipients", this.Page.User.Identity.Name, 0);
+            SqlDataSource1.SelectParameters.Add("User", HttpContext.Current.User.Identity.Name);
+            SqlDataSource1.SelectCommand += " AND (Team <> '9999' OR ',' + ISNULL(RuleRead,'') + ',' NOT LIKE '%,' + @User + ',%') AND " + Web.Lib.MyRule("Recipients", this.Page.User.Identity.Name, 0);
             
             int monthes = 0;
             if (ConfigurationManager.AppSettings["DesktopAffair"] != null)

@@ -122,8 +122,8 @@ namespace WebOA.App.OA.Affair
            
             string sqlTable = "WebOA_Affair";
             string sqlField = "TOP 1 Id, File0Name, File0Size,File1Name,File1Size,File2Name,File2Size,File3Name,File3Size,File4Name,File4Size,File5Name,File5Size,File6Name,File6Size,File7Name,File7Size,File8Name,File8Size,File9Name,File9Size";
-            string sqlWhere = "Subject Is Null AND Addresser = '" + System.Web.HttpContext.Current.User.Identity.Name + "'";
-            DataRow Fields = Lib.GetFields(sqlTable, sqlField, sqlWhere);
+            string sqlWhere = "Subject Is Null AND Addresser = @Addresser";
+            DataRow Fields = Lib.GetFields(sqlTable, sqlField, sqlWhere, Param("@Addresser", System.Web.HttpContext.Current.User.Identity.Name));
             if (Fields != null)
             {
                 string file = "";
@@ -136,7 +136,7 @@ namespace WebOA.App.OA.Affair
                             "{" +
                                 "\"id\":\"" + Fields["id"] + "\"" +
                                 ",\"fid\":" + i +
-                                ",\"fileName\":\"" + Fields["File" + i + "Name"].ToString() + "\"" +
+                                ",\"fileName\":\"" + Web.Lib.FmtJson(Fields["File" + i + "Name"].ToString()) + "\"" +
                                 ",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt64(Fields["File" + i + "Size"])) + "\"" +
                             "}";
                     }
@@ -180,15 +180,15 @@ namespace WebOA.App.OA.Affair
             string data = "";
             string error = "";
 
-            if(verify == System.Web.HttpContext.Current.Session["affairPostVerify"].ToString())
+            if(System.Web.HttpContext.Current.Session["affairPostVerify"] != null && verify == System.Web.HttpContext.Current.Session["affairPostVerify"].ToString())
             {
                 Dictionary<string, string> userData = (Dictionary<string, string>)HttpContext.Current.Session["userData"];
 
                 string comment = 
                     "{" +
                         "\"index\":0" +
-                        ",\"node\":\"" + kind + "\"" +
-                        ",\"nodeText\":\"" + nodeText + "\"" +
+                        ",\"node\":\"" + Web.Lib.FmtJson(kind) + "\"" +
+                        ",\"nodeText\":\"" + Web.Lib.FmtJson(nodeText) + "\"" +
                         ",\"clerk\":\"" + userData["user"] + "\"" +
                         ",\"clerkText\":\"" + userData["name"] + "\"" +
                         ",\"date\":\"" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm") + "\"" +
@@ -273,7 +273,7 @@ namespace WebOA.App.OA.Affair
                             ", ruleManageText = @RuleManageText" +
                             ", censor = 1" +
                             ", sendTime = getdate()" +
-                            " WHERE id = @Id",
+                            " WHERE id = @Id AND addresser = @Addresser",
                             Param("@Kind", kind),
                             Param("@Team", team),
                             Param("@Title", title),
@@ -329,7 +329,9 @@ namespace WebOA.App.OA.Affair
                 sqlField.Append((sqlField.Length == 0 ? "" : ",") + "File" + fid + ",File" + fid + "Name,File" + fid + "Type,File" + fid + "Size");
             }
 
-            DataRow Fields = QueryRow("SELECT " + sqlField.ToString() + " FROM WebOA_Affair WHERE Id = @Id", Param("@Id", srcId));
+            DataRow Fields = QueryRow("SELECT " + sqlField.ToString() + " FROM WebOA_Affair WHERE Id = @Id AND Addresser = @Addresser", Param("@Id", srcId), Param("@Addresser", System.Web.HttpContext.Current.User.Identity.Name));
+            if (Fields == null)
+            { return "{\"data\":[], \"error\":\"该信息不存在（数据可能过期了）！\"}"; }
             SqlConnection myConnection = new SqlConnection(Lib.ConnWebOA);
             SqlCommand myCommand = new SqlCommand();
             myCommand.Connection = myConnection;
@@ -361,8 +363,8 @@ namespace WebOA.App.OA.Affair
                             "{" +
                             "\"id\":\"" + "{id}" + "\"" +
                             ",\"fid\":\"" + newi + "\"" +
-                            ",\"fileName\":\"" + Fields["File" + fid + "Name"] + "\"" +
-                            ",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt32(Fields["File" + fid + "Size"])) + "\"" +
+                            ",\"fileName\":\"" + Web.Lib.FmtJson(Fields["File" + fid + "Name"].ToString()) + "\"" +
+                            ",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt64(Fields["File" + fid + "Size"])) + "\"" +
                             ",\"fileNode\":\"" + node + "\"" +
                             "}");
                         newi = newi + 1;
@@ -373,7 +375,9 @@ namespace WebOA.App.OA.Affair
                     sqlName.Replace("{id}", id);
                 }
                 else{
-                    DataRow tFields = QueryRow("SELECT File0Name,File1Name,File2Name,File3Name,File4Name,File5Name,File6Name,File7Name,File8Name,File9Name FROM WebOA_Affair WHERE id = @Id", Param("@Id", id));
+                    DataRow tFields = QueryRow("SELECT File0Name,File1Name,File2Name,File3Name,File4Name,File5Name,File6Name,File7Name,File8Name,File9Name FROM WebOA_Affair WHERE id = @Id AND Addresser = @Addresser", Param("@Id", id), Param("@Addresser", System.Web.HttpContext.Current.User.Identity.Name));
+                    if (tFields == null)
+                    { return "{\"data\":[], \"error\":\"该信息不存在（数据可能过期了）！\"}"; }
                     sqlField.Clear();
                     int i = 0, newi = 0;
                     foreach (string fid in fidArray)
@@ -392,8 +396,8 @@ namespace WebOA.App.OA.Affair
                                 "{" +
                                 "\"id\":\"" + id + "\"" +
                                 ",\"fid\":\"" + j + "\"" +
-                                ",\"fileName\":\"" + Fields["File" + fid + "Name"] + "\"" +
-                                ",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt32(Fields["File" + fid + "Size"])) + "\"" +
+                                ",\"fileName\":\"" + Web.Lib.FmtJson(Fields["File" + fid + "Name"].ToString()) + "\"" +
+                                ",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt64(Fields["File" + fid + "Size"])) + "\"" +
                                 ",\"fileNode\":\"\"" +
                                 "}");
                                 newi = j + 1;
@@ -433,7 +437,7 @@ namespace WebOA.App.OA.Affair
         public static bool delFile(string id, string fid)
         {
             fid = FileIndex(fid);
-            return Execute("UPDATE WebOA_Affair SET File" + fid + " = NULL, File" + fid + "Name = NULL, File" + fid + "Type = NULL, File" + fid + "Size = 0 WHERE Id = @Id", Param("@Id", id)) > 0;
+            return Execute("UPDATE WebOA_Affair SET File" + fid + " = NULL, File" + fid + "Name = NULL, File" + fid + "Type = NULL, File" + fid + "Size = 0 WHERE Id = @Id AND Addresser = @Addresser", Param("@Id", id), Param("@Addresser", HttpContext.Current.User.Identity.Name)) > 0;
         }
 
         #endregion

@@ -37,7 +37,8 @@ namespace WebOA.App.OA.Affair
         }
 
         protected void SqlDataSource1_Init(object sender, EventArgs e) {
-            SqlDataSource1.SelectCommand += " AND (Team <> '9999' OR ',' + ISNULL(RuleRead,'') + ',' NOT LIKE '%," + HttpContext.Current.User.Identity.Name + ",%') AND " + Web.Lib.MyRule("Recipients", User.Identity.Name, 0) + " ORDER BY SendTime Desc, Id Desc";
+            SqlDataSource1.SelectParameters.Add("User", User.Identity.Name);
+            SqlDataSource1.SelectCommand += " AND (Team <> '9999' OR ',' + ISNULL(RuleRead,'') + ',' NOT LIKE '%,' + @User + ',%') AND " + Web.Lib.MyRule("Recipients", User.Identity.Name, 0) + " ORDER BY SendTime Desc, Id Desc";
         }
 
         protected void SqlDataSource1_Selected(object sender, SqlDataSourceStatusEventArgs e) {
@@ -77,9 +78,9 @@ namespace WebOA.App.OA.Affair
 
         [System.Web.Services.WebMethod]
         public static string getList(string date1, string date2, string search) {
-            string obj = Web.Lib.ToJson(Lib.GetTable("SELECT id, orderNo, kind, team, subject, addresserText, title, recipientsText, viewAmount, CONVERT(VARCHAR(10),SendTime,120) AS sendTime, censor FROM WebOA_Affair WHERE DATEDIFF(day, '" + (date1 ?? "").Replace("'", "''")
+            string obj = Web.Lib.ToJson(Lib.Query("SELECT id, orderNo, kind, team, subject, addresserText, title, recipientsText, viewAmount, CONVERT(VARCHAR(10),SendTime,120) AS sendTime, censor FROM WebOA_Affair WHERE DATEDIFF(day, '" + (date1 ?? "").Replace("'", "''")
                 + "', SendTime) >= 0 AND DATEDIFF(day, '" + (date2 ?? "").Replace("'", "''") + "', SendTime) <= 0 AND Subject LIKE '%" + (search ?? "").Replace("'", "''") + "%' AND "
-                + Web.Lib.MyRule("Recipients", HttpContext.Current.User.Identity.Name, 0) + " AND (Team <> '9999' OR ',' + ISNULL(RuleRead,'') + ',' NOT LIKE '%," + HttpContext.Current.User.Identity.Name + ",%') ORDER BY SendTime Desc, Id Desc"));
+                + Web.Lib.MyRule("Recipients", HttpContext.Current.User.Identity.Name, 0) + " AND (Team <> '9999' OR ',' + ISNULL(RuleRead,'') + ',' NOT LIKE '%,' + @User + ',%') ORDER BY SendTime Desc, Id Desc", Lib.Param("@User", HttpContext.Current.User.Identity.Name)));
             return "{\"data\":" + obj + ",\"error\":\"\"}";
         }
 
@@ -93,7 +94,7 @@ namespace WebOA.App.OA.Affair
         public static string banData(string id) {
             string obj = "false";
             int idValue;
-            if (int.TryParse(id, out idValue) && Lib.UPD("WebOA_Affair", "Censor = 0", "Id = " + id) > 0)
+            if (int.TryParse(id, out idValue) && Lib.UPD("WebOA_Affair", "Censor = 0", "Id = " + id + " AND " + Web.Lib.MyRule("Recipients", HttpContext.Current.User.Identity.Name, 0)) > 0)
                 obj = "true";
             return "{\"data\":" + obj + ",\"error\":\"\"}";
         }

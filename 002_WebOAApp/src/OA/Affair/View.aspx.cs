@@ -35,7 +35,7 @@ namespace WebOA.App.OA.Affair
                             "{" +
                                 "\"id\":\"" + Fields["id"] + "\"" +
                                 ",\"fid\":" + i + "" +
-                                ",\"fileName\":\"" + Fields["File" + i + "Name"].ToString() + "\"" +
+                                ",\"fileName\":\"" + Web.Lib.FmtJson(Fields["File" + i + "Name"].ToString()) + "\"" +
                                 ",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt64(Fields["File" + i + "Size"])) + "\"" +
                             "}";
                     }
@@ -46,7 +46,7 @@ namespace WebOA.App.OA.Affair
                     "{" +
                         "\"id\":\"" + Fields["Id"].ToString() + "\"" +
                         ",\"orderNo\":\"" + Fields["OrderNo"].ToString() + "\"" +
-                        ",\"title\":\"" + Fields["Title"].ToString() + "\"" +
+                        ",\"title\":\"" + Web.Lib.FmtJson(Fields["Title"].ToString()) + "\"" +
                         ",\"team\":\"" + Fields["Team"].ToString() + "\"" +
                         ",\"subject\":\"" + Web.Lib.FmtJson(Fields["Subject"].ToString()) + "\"" +
                         ",\"body\":\"" + Web.Lib.FmtJson(Fields["Body"].ToString()) + "\"" +

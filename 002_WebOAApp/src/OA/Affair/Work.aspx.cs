@@ -101,11 +101,11 @@ namespace WebOA.App.OA.Affair
                 string fileRow = "";
                 for (int i = 0; i <= 9; i++) {
                     if (!String.IsNullOrEmpty(row["File" + i + "Name"].ToString())) {
-                        fileRow += (fileRow == "" ? "" : ",") + "{\"id\":\"" + row["id"] + "\",\"fid\":" + i + ",\"fileName\":\"" + row["File" + i + "Name"].ToString() + "\",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt64(row["File" + i + "Size"])) + "\",\"fileNode\":\"" + row["File" + i + "Node"].ToString() + "\"}";
+                        fileRow += (fileRow == "" ? "" : ",") + "{\"id\":\"" + row["id"] + "\",\"fid\":" + i + ",\"fileName\":\"" + Web.Lib.FmtJson(row["File" + i + "Name"].ToString()) + "\",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt64(row["File" + i + "Size"])) + "\",\"fileNode\":\"" + row["File" + i + "Node"].ToString() + "\"}";
                     }
                 }
                 HttpContext.Current.Session["affairWorkVerify"] = DateTime.Now.ToString("HHmmssffff");
-                string obj = "{\"id\":\"" + row["Id"].ToString() + "\",\"kind\":\"" + row["Kind"].ToString() + "\",\"team\":\"" + row["Team"].ToString() + "\",\"title\":\"" + row["Title"].ToString() + "\",\"subject\":\"" + Web.Lib.FmtJson(row["Subject"].ToString()) + "\",\"url\":\"" + Web.Lib.FmtJson(row["Url"].ToString()) + "\",\"body\":\"" + Web.Lib.FmtJson(row["Body"].ToString()) + "\",\"memo\":" + Web.Lib.SpclJson(row["Memo"].ToString()) + ",\"comment\":[" + Web.Lib.SpclJson(row["Comment"].ToString()) + "],\"file\":[" + fileRow + "],\"addresserText\":\"" + row["AddresserText"].ToString() +
+                string obj = "{\"id\":\"" + row["Id"].ToString() + "\",\"kind\":\"" + row["Kind"].ToString() + "\",\"team\":\"" + row["Team"].ToString() + "\",\"title\":\"" + Web.Lib.FmtJson(row["Title"].ToString()) + "\",\"subject\":\"" + Web.Lib.FmtJson(row["Subject"].ToString()) + "\",\"url\":\"" + Web.Lib.FmtJson(row["Url"].ToString()) + "\",\"body\":\"" + Web.Lib.FmtJson(row["Body"].ToString()) + "\",\"memo\":" + Web.Lib.SpclJson(row["Memo"].ToString()) + ",\"comment\":[" + Web.Lib.SpclJson(row["Comment"].ToString()) + "],\"file\":[" + fileRow + "],\"addresserText\":\"" + row["AddresserText"].ToString() +
                     "\",\"sendTime\":\"" + row["sendTime"] + "\"}";
                 if (Web.Lib.InRule(row["Recipients"].ToString(), HttpContext.Current.User.Identity.Name, 0))
                     Lib.MyView(tn, Int32.Parse(id));
@@ -118,9 +118,9 @@ namespace WebOA.App.OA.Affair
         [System.Web.Services.WebMethod]
         public static string setData(string id, string index, string node, string nodeText, string team, string title, string subject, string url, string memo, string result, string opinion, string recipients, string recipientsText, string addresserText, bool remind, string verify) {
             string data = "", error = "";
-            if (verify == HttpContext.Current.Session["affairWorkVerify"].ToString()) {
+            if (HttpContext.Current.Session["affairWorkVerify"] != null && verify == HttpContext.Current.Session["affairWorkVerify"].ToString()) {
                 Dictionary<string, string> user = (System.Collections.Generic.Dictionary<string, string>)HttpContext.Current.Session["userData"];
-                string itemRow = "{\"index\":" + (index ?? "").Replace("'", "''") + ",\"node\":\"" + (node ?? "").Replace("'", "''") + "\",\"nodeText\":\"" + (nodeText ?? "").Replace("'", "''") + "\",\"clerk\":\"" + user["user"] + "\",\"clerkText\":\"" + user["name"] + "\",\"date\":\"" + DateTime.Now.ToString("yyyy-MM-dd HH:mm") + "\",\"result\":\"" + (result ?? "").Replace("'", "''") + "\",\"opinion\":\"" + opinion.Replace("'", "''").Replace("\"", "\\\"") + "\"}";
+                string itemRow = "{\"index\":" + int.Parse(index) + ",\"node\":\"" + Web.Lib.FmtJson(node).Replace("'", "''") + "\",\"nodeText\":\"" + Web.Lib.FmtJson(nodeText).Replace("'", "''") + "\",\"clerk\":\"" + user["user"] + "\",\"clerkText\":\"" + user["name"] + "\",\"date\":\"" + DateTime.Now.ToString("yyyy-MM-dd HH:mm") + "\",\"result\":\"" + Web.Lib.FmtJson(result).Replace("'", "''") + "\",\"opinion\":\"" + Web.Lib.FmtJson(opinion).Replace("'", "''") + "\"}";
                 if (Lib.SetField("WebOA_Affair", "team = '" + (team ?? "").Replace("'", "''") + "', title = '" + (title ?? "").Replace("'", "''") + "', subject = '" + (subject ?? "").Replace("'", "''") + "', url = '" + (url ?? "").Replace("'", "''") + "', memo = '" + (memo ?? "").Replace("'", "''") + "', comment = (CASE WHEN comment IS NULL THEN '' ELSE comment + ',' END) + '" + itemRow + "', recipients = '" + (recipients ?? "").Replace("'", "''")  +
                     "', recipientsText = '" + (recipientsText ?? "").Replace("'", "''") + "', RevertTime = getdate(), RuleRead = NULL, RuleReadText = NULL, ViewAmount = 0, Censor = 1", "id = '" + (id ?? "").Replace("'", "''") + "' AND " + Web.Lib.MyRule("Recipients", HttpContext.Current.User.Identity.Name, 0))) {
                     data = "数据保存成功！";
@@ -146,7 +146,8 @@ namespace WebOA.App.OA.Affair
             foreach (string fid in fids) {
                 fields.Append((fields.Length == 0 ? "" : ",") + "File" + fid + ",File" + fid + "Name,File" + fid + "Type,File" + fid + "Size");
             }
-            DataRow afferRow = Lib.GetFields("WebOA_Affair", fields.ToString(), "Id = " + int.Parse(srcId));
+            DataRow afferRow = Lib.GetFields("WebOA_Affair", fields.ToString(), "Id = " + int.Parse(srcId) + " AND Addresser = @Addresser", Lib.Param("@Addresser", HttpContext.Current.User.Identity.Name));
+            if (afferRow == null) return "{\"data\":[], \"error\":\"该信息不存在（数据可能过期了）！\"}";
             SqlConnection conn = new SqlConnection(Lib.ConnWebOA);
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = conn;
@@ -162,7 +163,7 @@ namespace WebOA.App.OA.Affair
                         cmd.Parameters["@File" + x].Value = afferRow["File" + fid];
                         fields.Append((fields.Length == 0 ? "Addresser," : ",") + "File" + x + ",File" + x + "Name,File" + x + "Type,File" + x + "Size,File" + x + "Node");
                         values.Append((values.Length == 0 ? "'" + HttpContext.Current.User.Identity.Name.Replace("'", "''") + "'," : ",") + "@File" + x + ",'" + afferRow["File" + fid + "Name"].ToString().Replace("'", "''") + "','" + afferRow["File" + fid + "Type"].ToString().Replace("'", "''") + "'," + afferRow["File" + fid + "Size"] + ",'" + safeNode + "'");
-                        data.Append((data.Length == 0 ? "" : ",") + "{\"id\":\"{id}\",\"fid\":\"" + x + "\",\"fileName\":\"" + afferRow["File" + fid + "Name"] + "\",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt32(afferRow["File" + fid + "Size"])) + "\",\"fileNode\":\"" + node + "\"}");
+                        data.Append((data.Length == 0 ? "" : ",") + "{\"id\":\"{id}\",\"fid\":\"" + x + "\",\"fileName\":\"" + Web.Lib.FmtJson(afferRow["File" + fid + "Name"].ToString()) + "\",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt64(afferRow["File" + fid + "Size"])) + "\",\"fileNode\":\"" + node + "\"}");
                         x++;
                         if (x == 10) break;
                     }
@@ -171,7 +172,8 @@ namespace WebOA.App.OA.Affair
                     data.Replace("{id}", id);
                 } else {
                     id = int.Parse(id).ToString();
-                    DataRow oldRow = Lib.GetFields("WebOA_Affair", "File0Name,File1Name,File2Name,File3Name,File4Name,File5Name,File6Name,File7Name,File8Name,File9Name", "id = " + id);
+                    DataRow oldRow = Lib.GetFields("WebOA_Affair", "File0Name,File1Name,File2Name,File3Name,File4Name,File5Name,File6Name,File7Name,File8Name,File9Name", "id = " + id + " AND " + Web.Lib.MyRule("Recipients", HttpContext.Current.User.Identity.Name, 0));
+                    if (oldRow == null) return "{\"data\":[], \"error\":\"该信息不存在（数据可能过期了）！\"}";
                     fields.Clear();
                     int u = 0;
                     foreach (string fid in fids) {
@@ -180,14 +182,16 @@ namespace WebOA.App.OA.Affair
                                 cmd.Parameters.Add("@File" + fi, SqlDbType.Image);
                                 cmd.Parameters["@File" + fi].Value = afferRow["File" + fid];
                                 fields.Append((fields.Length == 0 ? "" : ",") + "File" + fi + " = @File" + fi + ",File" + fi + "Name = '" + afferRow["File" + fid + "Name"].ToString().Replace("'", "''") + "',File" + fi + "Type = '" + afferRow["File" + fid + "Type"].ToString().Replace("'", "''") + "', File" + fi + "Size = " + afferRow["File" + fid + "Size"] + ", File" + fi + "Node = '" + safeNode + "'");
-                                data.Append((data.Length == 0 ? "" : ",") + "{\"id\":\"" + id + "\",\"fid\":\"" + fi + "\",\"fileName\":\"" + afferRow["File" + fid + "Name"] + "\",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt32(afferRow["File" + fid + "Size"])) + "\",\"fileNode\":\"" + node + "\"}");
+                                data.Append((data.Length == 0 ? "" : ",") + "{\"id\":\"" + id + "\",\"fid\":\"" + fi + "\",\"fileName\":\"" + Web.Lib.FmtJson(afferRow["File" + fid + "Name"].ToString()) + "\",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt64(afferRow["File" + fid + "Size"])) + "\",\"fileNode\":\"" + node + "\"}");
                                 u = fi + 1;
                                 break;
                             }
                         }
                     }
-                    cmd.CommandText = "UPDATE WebOA_Affair SET " + fields + " WHERE id = " + id;
-                    cmd.ExecuteScalar();
+                    if (fields.Length > 0) {
+                        cmd.CommandText = "UPDATE WebOA_Affair SET " + fields + " WHERE id = " + id;
+                        cmd.ExecuteScalar();
+                    }
                 }
                 string error = "";
                 if (data.Length == 0) error = "附件上传失败：最多只能上传10个附件！";
@@ -205,7 +209,7 @@ namespace WebOA.App.OA.Affair
         public static bool delFile(string id, string fid) {
             int idValue, fidValue;
             if (!int.TryParse(id, out idValue) || !int.TryParse(fid, out fidValue)) return false;
-            return Lib.SetField("WebOA_Affair", "File" + fid + " = NULL, File" + fid + "Name = NULL, File" + fid + "Type = NULL, File" + fid + "Size = 0", "Id = " + id);
+            return Lib.SetField("WebOA_Affair", "File" + fid + " = NULL, File" + fid + "Name = NULL, File" + fid + "Type = NULL, File" + fid + "Size = 0", "Id = " + id + " AND " + Web.Lib.MyRule("Recipients", HttpContext.Current.User.Identity.Name, 0));
         }
     }
 }

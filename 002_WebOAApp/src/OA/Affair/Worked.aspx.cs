@@ -37,7 +37,8 @@ namespace WebOA.App.OA.Affair
         }
 
         protected void SqlDataSource1_Init(object sender, EventArgs e) {
-            SqlDataSource1.SelectCommand += " AND Addresser <> '" + User.Identity.Name + "' AND Comment LIKE '%\"clerk\":\"" + User.Identity.Name + "\"%' ORDER BY SendTime Desc, Id Desc";
+            SqlDataSource1.SelectParameters.Add("User", User.Identity.Name);
+            SqlDataSource1.SelectCommand += " AND Addresser <> @User AND Comment LIKE '%\"clerk\":\"' + @User + '\"%' ORDER BY SendTime Desc, Id Desc";
         }
 
         protected void SqlDataSource1_Selected(object sender, SqlDataSourceStatusEventArgs e) {
@@ -66,8 +67,8 @@ namespace WebOA.App.OA.Affair
 
         [System.Web.Services.WebMethod]
         public static string getList(string date1, string date2, string search) {
-            string obj = Web.Lib.ToJson(Lib.GetTable("SELECT id, orderNo, team, subject, addresserText, title, recipientsText, viewAmount, CONVERT(VARCHAR(10),SendTime,120) AS sendTime, censor FROM WebOA_Affair WHERE DATEDIFF(day, '" + (date1 ?? "").Replace("'", "''") + "', SendTime) >= 0 AND DATEDIFF(day, '" + (date2 ?? "").Replace("'", "''") + "', SendTime) <= 0 AND Subject LIKE '%" + (search ?? "").Replace("'", "''") + "%' AND Addresser <> '" 
-                + HttpContext.Current.User.Identity.Name + "' AND Comment LIKE '%\"clerk\":\"" + HttpContext.Current.User.Identity.Name + "\"%' ORDER BY SendTime Desc, Id Desc"));
+            string obj = Web.Lib.ToJson(Lib.Query("SELECT id, orderNo, team, subject, addresserText, title, recipientsText, viewAmount, CONVERT(VARCHAR(10),SendTime,120) AS sendTime, censor FROM WebOA_Affair WHERE DATEDIFF(day, '" + (date1 ?? "").Replace("'", "''") + "', SendTime) >= 0 AND DATEDIFF(day, '" + (date2 ?? "").Replace("'", "''") + "', SendTime) <= 0 AND Subject LIKE '%" + (search ?? "").Replace("'", "''") + "%' AND Addresser <> @User"
+                + " AND Comment LIKE '%\"clerk\":\"' + @User + '\"%' ORDER BY SendTime Desc, Id Desc", Lib.Param("@User", HttpContext.Current.User.Identity.Name)));
             return "{\"data\":" + obj + ",\"error\":\"\"}";
         }
 

@@ -34,14 +34,14 @@ namespace WebOA.App.OA.News
             }
             else if (day == 0)
             {
-                SQL += " AND " + Web.Lib.MyRule("WebOA_NewsKind.RuleRead", System.Web.HttpContext.Current.User.Identity.Name, 1) + " AND (',' + ISNULL(WebOA_News.RuleRead,'') + ',' NOT LIKE '%," + System.Web.HttpContext.Current.User.Identity.Name + ",%') ORDER BY WebOA_News.OrderNo,WebOA_News.SendTime Desc";
+                SQL += " AND " + Web.Lib.MyRule("WebOA_NewsKind.RuleRead", System.Web.HttpContext.Current.User.Identity.Name, 1) + " AND (',' + ISNULL(WebOA_News.RuleRead,'') + ',' NOT LIKE '%,' + @User + ',%') ORDER BY WebOA_News.OrderNo,WebOA_News.SendTime Desc";
             }
             else
             {
-                SQL += " AND " + Web.Lib.MyRule("WebOA_NewsKind.RuleRead", System.Web.HttpContext.Current.User.Identity.Name, 1) + " AND (',' + ISNULL(WebOA_News.RuleRead,'') + ',' NOT LIKE '%," + System.Web.HttpContext.Current.User.Identity.Name + ",%') AND (DATEADD(month," + day + ",WebOA_News.SendTime) >= getdate()) ORDER BY WebOA_News.OrderNo,WebOA_News.SendTime Desc";
+                SQL += " AND " + Web.Lib.MyRule("WebOA_NewsKind.RuleRead", System.Web.HttpContext.Current.User.Identity.Name, 1) + " AND (',' + ISNULL(WebOA_News.RuleRead,'') + ',' NOT LIKE '%,' + @User + ',%') AND (DATEADD(month," + day + ",WebOA_News.SendTime) >= getdate()) ORDER BY WebOA_News.OrderNo,WebOA_News.SendTime Desc";
             }
 
-            string data = Web.Lib.ToJson(Lib.GetTable(SQL));
+            string data = Web.Lib.ToJson(Lib.Query(SQL, Lib.Param("@User", System.Web.HttpContext.Current.User.Identity.Name)));
             return "{\"data\":" + data + ",\"error\":\"\"}";
         }
         #endregion

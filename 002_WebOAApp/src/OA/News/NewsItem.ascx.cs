@@ -24,6 +24,7 @@ namespace WebOA.App.OA.News
 
         protected void SqlDataSource1_Init(object sender, EventArgs e)
         {
+            SqlDataSource1.SelectParameters.Add("User", Page.User.Identity.Name);
             int day = 0;
             if (ConfigurationManager.AppSettings["DesktopNews"] != null)
             {
@@ -35,11 +36,11 @@ namespace WebOA.App.OA.News
             }
             else if (day == 0)
             {
-                SqlDataSource1.SelectCommand += " AND " + Web.Lib.MyRule("WebOA_NewsKind.RuleRead", Page.User.Identity.Name, 1) + " AND (',' + ISNULL(WebOA_News.RuleRead,'') + ',' NOT LIKE '%," + Page.User.Identity.Name + ",%') ORDER BY WebOA_News.OrderNo,WebOA_News.SendTime Desc";
+                SqlDataSource1.SelectCommand += " AND " + Web.Lib.MyRule("WebOA_NewsKind.RuleRead", Page.User.Identity.Name, 1) + " AND (',' + ISNULL(WebOA_News.RuleRead,'') + ',' NOT LIKE '%,' + @User + ',%') ORDER BY WebOA_News.OrderNo,WebOA_News.SendTime Desc";
             }
             else
             {
-                SqlDataSource1.SelectCommand += " AND " + Web.Lib.MyRule("WebOA_NewsKind.RuleRead", Page.User.Identity.Name, 1) + " AND (',' + ISNULL(WebOA_News.RuleRead,'') + ',' NOT LIKE '%," + Page.User.Identity.Name + ",%') AND (DATEADD(month," + day + ",WebOA_News.SendTime) >= getdate()) ORDER BY WebOA_News.OrderNo,WebOA_News.SendTime Desc";
+                SqlDataSource1.SelectCommand += " AND " + Web.Lib.MyRule("WebOA_NewsKind.RuleRead", Page.User.Identity.Name, 1) + " AND (',' + ISNULL(WebOA_News.RuleRead,'') + ',' NOT LIKE '%,' + @User + ',%') AND (DATEADD(month," + day + ",WebOA_News.SendTime) >= getdate()) ORDER BY WebOA_News.OrderNo,WebOA_News.SendTime Desc";
             }
         }
 

@@ -29,7 +29,7 @@ namespace WebOA.App.OA.News
                 {
                     if (!string.IsNullOrEmpty(row["File" + i + "Name"].ToString()))
                     {
-                        strFile += (strFile.Length == 0 ? "" : ",") + "{\"id\":\"" + row["id"] + "\",\"fid\":" + i + ",\"fileName\":\"" + row["File" + i + "Name"].ToString() + "\",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt64(row["File" + i + "Size"])) + "\"}";
+                        strFile += (strFile.Length == 0 ? "" : ",") + "{\"id\":\"" + row["id"] + "\",\"fid\":" + i + ",\"fileName\":\"" + HttpUtility.JavaScriptStringEncode(row["File" + i + "Name"].ToString()) + "\",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt64(row["File" + i + "Size"])) + "\"}";
                     }
                 }
                 if (strFile.Length > 0)
@@ -57,7 +57,7 @@ namespace WebOA.App.OA.News
             {
                 if (!string.IsNullOrEmpty(row["File" + i + "Name"].ToString()))
                 {
-                    strFile += (strFile == "" ? "" : ",") + "{\"fileUrl\": \"/app/oa/news/file.ashx?id=" + row["id"] + "&fid=" + i + "&down=1\", \"fileName\": \"" + row["File" + i + "Name"].ToString() + "\", \"fileSize\": \"" + Web.Lib.MaxUnit(Convert.ToInt32(row["File" + i + "Size"])) + "\"}";
+                    strFile += (strFile == "" ? "" : ",") + "{\"fileUrl\": \"/app/oa/news/file.ashx?id=" + row["id"] + "&fid=" + i + "&down=1\", \"fileName\": \"" + Web.Lib.FmtJson(row["File" + i + "Name"].ToString()) + "\", \"fileSize\": \"" + Web.Lib.MaxUnit(Convert.ToInt64(row["File" + i + "Size"])) + "\"}";
                 }
             }
             string body = HttpContext.Current.Server.HtmlDecode(row["Body"].ToString());

@@ -107,7 +107,7 @@ namespace WebOA.App.OA.News.Adm
         [WebMethod]
         public static string getKind()
         {
-            string data = Web.Lib.ToJson(Lib.GetTable("WebOA_NewsKind", "code, Replicate('　',Len([Code])/4-1)+[Name] as name,(SELECT COUNT(*) FROM WebOA_News WHERE Kind = WebOA_NewsKind.Code AND Addresser = '" + System.Web.HttpContext.Current.User.Identity.Name + "') AS total", Web.Lib.MyRule("RuleWrite", System.Web.HttpContext.Current.User.Identity.Name, 1) + " AND Censor = 1 ORDER BY Code"));
+            string data = Web.Lib.ToJson(Lib.GetTable("WebOA_NewsKind", "code, Replicate('　',Len([Code])/4-1)+[Name] as name,(SELECT COUNT(*) FROM WebOA_News WHERE Kind = WebOA_NewsKind.Code AND Addresser = @User) AS total", Web.Lib.MyRule("RuleWrite", System.Web.HttpContext.Current.User.Identity.Name, 1) + " AND Censor = 1 ORDER BY Code", Lib.Param("@User", System.Web.HttpContext.Current.User.Identity.Name)));
             return "{\"data\":" + data + ",\"error\":\"\"}";
         }
 
@@ -116,7 +116,7 @@ namespace WebOA.App.OA.News.Adm
         {
             kind = (kind ?? "").Replace("'", "''");
             search = (search ?? "").Replace("'", "''");
-            string data = Web.Lib.ToJson(Lib.GetTable("SELECT WebOA_News.id, WebOA_News.subject, WebOA_News.addresserText, LEFT (WebOA_News.Subject, 18) AS title, WebOA_News.addresserText, CONVERT(VARCHAR(10),WebOA_News.SendTime,120) AS sendTime,WebOA_NewsKind.Code FROM WebOA_News INNER JOIN WebOA_NewsKind ON WebOA_News.Kind = WebOA_NewsKind.Code WHERE WebOA_News.Censor = 1 AND WebOA_News.Subject IS NOT NULL AND WebOA_News.Kind = (CASE WHEN '" + kind + "' = '' THEN WebOA_News.Kind ELSE '" + kind + "' END) AND WebOA_News.Subject LIKE '%" + search + "%' AND Addresser = '" + System.Web.HttpContext.Current.User.Identity.Name + "' ORDER BY WebOA_News.Id Desc"));
+            string data = Web.Lib.ToJson(Lib.Query("SELECT WebOA_News.id, WebOA_News.subject, WebOA_News.addresserText, LEFT (WebOA_News.Subject, 18) AS title, WebOA_News.addresserText, CONVERT(VARCHAR(10),WebOA_News.SendTime,120) AS sendTime,WebOA_NewsKind.Code FROM WebOA_News INNER JOIN WebOA_NewsKind ON WebOA_News.Kind = WebOA_NewsKind.Code WHERE WebOA_News.Censor = 1 AND WebOA_News.Subject IS NOT NULL AND WebOA_News.Kind = (CASE WHEN '" + kind + "' = '' THEN WebOA_News.Kind ELSE '" + kind + "' END) AND WebOA_News.Subject LIKE '%" + search + "%' AND Addresser = @User ORDER BY WebOA_News.Id Desc", Lib.Param("@User", System.Web.HttpContext.Current.User.Identity.Name)));
             return "{\"data\":" + data + ",\"error\":\"\"}";
         }
 
@@ -125,7 +125,7 @@ namespace WebOA.App.OA.News.Adm
         {
             string success = "false";
             long numId;
-            if (long.TryParse(id, out numId) && Lib.DEL("WebOA_News", "Id = " + numId + " AND Addresser = '" + System.Web.HttpContext.Current.User.Identity.Name + "'") > 0)
+            if (long.TryParse(id, out numId) && Lib.DEL("WebOA_News", "Id = " + numId + " AND Addresser = @User", Lib.Param("@User", System.Web.HttpContext.Current.User.Identity.Name)) > 0)
             {
                 success = "true";
                 Web.Lib.MyLog("应用日志", 1, "信息中心中ID为“" + id + "”的记录删除成功！", "", System.Web.HttpContext.Current.Request.UserHostAddress, System.Web.HttpContext.Current.User.Identity.Name);

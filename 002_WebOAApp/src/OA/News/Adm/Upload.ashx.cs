@@ -34,6 +34,8 @@ namespace WebOA.App.OA.News.Adm
                     string outMessage = "";//提示信息
                     Dictionary<string, string> userData = (Dictionary<string, string>)context.Session["userData"];
                     string id = context.Request.Form["id"]; //当前记录ID。为空表示新增记录
+                    cmd.Parameters.AddWithValue("@Addresser", userData["user"]);
+                    cmd.Parameters.AddWithValue("@AddresserText", userData["name"]);
 
                     DataRow row = null;
                     StringBuilder strFile = new StringBuilder();//返回客户端数据
@@ -56,16 +58,22 @@ namespace WebOA.App.OA.News.Adm
                         if (id == "" || id == "null")
                         {
                             //新增记录,保存成新记录
-                            cmd.CommandText = "INSERT INTO WebOA_News (Addresser,AddresserText,File0,File0Name,File0Type,File0Size) VALUES('" + userData["user"].ToString() + "','" + userData["name"].ToString() + "',@File,@FileName,@FileType," + upload.ContentLength + "); SELECT SCOPE_IDENTITY()";
+                            cmd.CommandText = "INSERT INTO WebOA_News (Addresser,AddresserText,File0,File0Name,File0Type,File0Size) VALUES(@Addresser,@AddresserText,@File,@FileName,@FileType," + upload.ContentLength + "); SELECT SCOPE_IDENTITY()";
                             id = cmd.ExecuteScalar().ToString();
-                            strFile.Append(((strFile.Length == 0 ? "" : ",") + "{\"id\":\"" + id + "\",\"fid\":\"0\",\"fileName\":\"" + upName + "\",\"fileSize\":\"" + Web.Lib.MaxUnit(upload.ContentLength) + "\"}"));
+                            strFile.Append(((strFile.Length == 0 ? "" : ",") + "{\"id\":\"" + id + "\",\"fid\":\"0\",\"fileName\":\"" + Web.Lib.FmtJson(upName) + "\",\"fileSize\":\"" + Web.Lib.MaxUnit(upload.ContentLength) + "\"}"));
                         }
                         else
                         {
                             //尝试添加新附件
                             if (row == null)
                             {
-                                row = Lib.GetFields("WebOA_News", "File0Name,File1Name,File2Name,File3Name,File4Name,File5Name,File6Name,File7Name,File8Name,File9Name", "id = " + Convert.ToInt64(id));
+                                row = Lib.GetFields("WebOA_News", "File0Name,File1Name,File2Name,File3Name,File4Name,File5Name,File6Name,File7Name,File8Name,File9Name", "id = " + Convert.ToInt64(id) + " AND Addresser = @Addresser", Lib.Param("@Addresser", userData["user"]));
+                                if (row == null)
+                                {
+                                    //不是本人的记录
+                                    context.Response.Write("{\"data\":[], \"error\":\"该信息不存在（数据可能过期了）！\"}");
+                                    return;
+                                }
                             }
                             int k = 0;
                             for (; k <= 9; k++)
@@ -75,7 +83,7 @@ namespace WebOA.App.OA.News.Adm
                                     cmd.CommandText = "UPDATE WebOA_News SET File" + k + " = @File,File" + k + "Name = @FileName,File" + k + "Type = @FileType,File" + k + "Size = '" + upload.ContentLength + "' WHERE id = " + Convert.ToInt64(id);
                                     cmd.ExecuteScalar();
                                     row["File" + k + "Name"] = upload.FileName; //允许添加多个附件
-                                    strFile.Append(((strFile.Length == 0 ? "" : ",") + "{\"id\":\"" + id + "\",\"fid\":" + k + ",\"fileName\":\"" + upName + "\",\"fileSize\":\"" + Web.Lib.MaxUnit(upload.ContentLength) + "\"}"));
+                                    strFile.Append(((strFile.Length == 0 ? "" : ",") + "{\"id\":\"" + id + "\",\"fid\":" + k + ",\"fileName\":\"" + Web.Lib.FmtJson(upName) + "\",\"fileSize\":\"" + Web.Lib.MaxUnit(upload.ContentLength) + "\"}"));
                                     break;
                                 }
                             }
