@@ -85,6 +85,8 @@ namespace WebOA.Tests
             Assert.DoesNotContain((string)steps.Rows[0][1], nodes);
 
             Assert.Contains("\\\"data\\\":false", site.Call("App/OA/Affair/Receive.aspx", "banData", "{\"id\":\"x\"}"));
+            Assert.Contains("\\\"data\\\":false", Site.Login("zhangsan", "123456").Call("App/OA/Affair/Receive.aspx", "banData", "{\"id\":\"" + id + "\"}"));
+            Assert.Equal(true, Censor(id));
             Assert.Contains("\\\"data\\\":true", site.Call("App/OA/Affair/Receive.aspx", "banData", "{\"id\":\"" + id + "\"}"));
             Assert.Equal(false, Censor(id));
         }
@@ -126,6 +128,20 @@ namespace WebOA.Tests
             Assert.DoesNotContain(tag + " sent", html);
             Assert.Contains(tag + " handled", List(site, "Worked.aspx", Today, Today, tag));
             Assert.DoesNotContain(tag, List(site, "Worked.aspx", "2000-01-01", "2000-12-31", tag));
+        }
+
+        [Fact]
+        public void AUserWhoseNameHasAQuoteSeesThePendingAndHandledListsAndTheWidget()
+        {
+            string tag = Site.Tag("t"), user = Site.NewUser("o'");
+            NewAffair(tag + " pending", "00010001", user, "lisi", "lisi");
+            NewAffair(tag + " handled", "00010002", "lisi", "lisi", user);
+            var site = Site.Login(user, "123456");
+            Assert.Contains(tag + " pending", site.Html);
+            Assert.Contains(tag + " pending", site.Get("App/OA/Affair/Receive.aspx"));
+            Assert.Contains(tag + " pending", List(site, "Receive.aspx", Today, Today, tag));
+            Assert.Contains(tag + " handled", site.Get("App/OA/Affair/Worked.aspx"));
+            Assert.Contains(tag + " handled", List(site, "Worked.aspx", Today, Today, tag));
         }
 
         [Fact]

@@ -28,9 +28,9 @@ namespace WebOA.Tests
             return Convert.ToInt32(Site.Scalar(sql + "); SELECT SCOPE_IDENTITY()", user, new byte[] { 1, 2, 3, 4, 5 }));
         }
 
-        static string SetData(Site site, string id, string subject, string verify)
+        static string SetData(Site site, string id, string subject, string verify, string title = "部门审批")
         {
-            return Call(site, PostPage, "setData", "{\"id\":\"" + id + "\",\"kind\":\"0001\",\"nodeText\":\"请假审批\",\"team\":\"00010001\",\"title\":\"部门审批\",\"subject\":\"" + subject
+            return Call(site, PostPage, "setData", "{\"id\":\"" + id + "\",\"kind\":\"0001\",\"nodeText\":\"请假审批\",\"team\":\"00010001\",\"title\":\"" + title + "\",\"subject\":\"" + subject
                 + "\",\"url\":\"\",\"body\":\"<p>事由</p>\",\"memo\":\"\",\"tplReport\":\"\",\"orderNo\":\"0001\",\"recipients\":\"zhangsan\",\"recipientsText\":\"张三\""
                 + ",\"ruleManage\":\"admin\",\"ruleManageText\":\"系统管理员\",\"remind\":true,\"verify\":\"" + verify + "\"}");
         }
@@ -144,6 +144,47 @@ namespace WebOA.Tests
         }
 
         [Fact]
+        public void AnotherUsersAffairIsNeitherOverwrittenNorRobbedOfItsFiles()
+        {
+            int id = PostAffair(Site.Login(), Site.Tag("t"));
+            var outsider = Site.Login("wangwu", "123456");
+            Assert.Contains("数据保存失败", SetData(outsider, id.ToString(), "x", Verify(Call(outsider, PostPage, "getData", "{}"))));
+            Assert.Equal("{\"d\":false}", outsider.Call(PostPage, "delFile", "{\"id\":\"" + id + "\",\"fid\":\"0\"}"));
+            Assert.Equal("{\"d\":false}", outsider.Call(WorkPage, "delFile", "{\"id\":\"" + id + "\",\"fid\":\"0\"}"));
+            string foreign = "{\"id\":\"\",\"srcId\":\"" + Source("admin", 1) + "\",\"srcFid\":\"0\",\"node\":\"0001\"}";
+            Assert.Contains("该信息不存在", Call(outsider, PostPage, "setAttach", foreign));
+            Assert.Contains("该信息不存在", Call(outsider, WorkPage, "setAttach", foreign));
+            Assert.Contains("该信息不存在", Call(outsider, WorkPage, "setAttach", "{\"id\":\"" + id + "\",\"srcId\":\"" + Source("wangwu", 1) + "\",\"srcFid\":\"0\",\"node\":\"0001\"}"));
+            Assert.Equal("admin", Site.Scalar("SELECT Addresser FROM WebOA_Affair WHERE Id = @p0 AND File0Name = 'f0.txt' AND File1Name IS NULL", id));
+        }
+
+        [Fact]
+        public void AUserWhoseNameHasAQuoteFindsTheDraft()
+        {
+            string user = Site.NewUser("o'");
+            var site = Site.Login(user, "123456");
+            string draft = Regex.Match(Call(site, PostPage, "setAttach", "{\"id\":\"\",\"srcId\":\"" + Source(user, 1) + "\",\"srcFid\":\"0\",\"node\":\"0001\"}"), "\"id\":\"(\\d+)\"").Groups[1].Value;
+            Assert.Contains("\"id\":\"" + draft + "\"", Call(site, PostPage, "getData", "{}"));
+        }
+
+        [Fact]
+        public void AQuotedStepNameKeepsTheRepliesAndTheStepLogValidJson()
+        {
+            var admin = Site.Login();
+            string tag = Site.Tag("t");
+            Assert.Contains("数据保存成功", SetData(admin, "", tag, Verify(Call(admin, PostPage, "getData", "{}")), "部门\\\"审批"));
+            int id = Convert.ToInt32(Site.Scalar("SELECT Id FROM WebOA_Affair WHERE Subject = @p0", tag));
+            var clerk = Site.Login("zhangsan", "123456");
+            string view = Call(clerk, ViewPage, "getData", "{\"id\":\"" + id + "\"}");
+            Site.Json(view);
+            Assert.Contains("\"title\":\"部门\\\"审批\"", view);
+            string work = Call(clerk, WorkPage, "getData", "{\"id\":\"" + id + "\"}");
+            Site.Json(work);
+            Assert.Contains("数据保存成功", Hand(clerk, id, "00010001", "部门\\\"审批", "00010002", "办结", "同意", "admin", Verify(work)));
+            Site.Json("[" + Site.Scalar("SELECT Comment FROM WebOA_Affair WHERE Id = @p0", id) + "]");
+        }
+
+        [Fact]
         public void ASentBackAffairRemindsTheSenderInTheReturnForm()
         {
             string tag = Site.Tag("t");
@@ -165,6 +206,8 @@ namespace WebOA.Tests
             Assert.Equal("{\"d\":true}", site.Call(PostPage, "delFile", "{\"id\":\"" + draft + "\",\"fid\":\"3\"}"));
             Assert.Contains("\"fid\":\"3\",\"fileName\":\"f5.txt\"", Call(site, PostPage, "setAttach", "{\"id\":\"" + draft + "\",\"srcId\":\"" + source + "\",\"srcFid\":\"5\",\"node\":\"0001\"}"));
             Assert.Contains("最多只能上传10个附件", Call(site, PostPage, "setAttach", "{\"id\":\"" + draft + "\",\"srcId\":\"" + source + "\",\"srcFid\":\"0\",\"node\":\"0001\"}"));
+            Site.Scalar("UPDATE WebOA_Affair SET Recipients = 'lisi' WHERE Id = @p0", source);
+            Assert.Contains("最多只能上传10个附件", Call(site, WorkPage, "setAttach", "{\"id\":\"" + source + "\",\"srcId\":\"" + Source("lisi", 1) + "\",\"srcFid\":\"0\",\"node\":\"00010001\"}"));
         }
     }
 }

@@ -136,6 +136,7 @@ namespace WebOA.Tests
             Assert.Contains("\"fid\":1,\"fileName\":\"b.txt\"", reply);
             Assert.Contains("下列附件大小超出10M限制，上传失败！", reply);
             Assert.Contains("big.bin", reply);
+            Assert.Contains("该信息不存在", Site.Login("wangwu", "123456").Upload("App/OA/News/Adm/Upload.ashx", Site.Form("id", id.ToString()), Tuple.Create("c.txt", Bytes(5))));
             Assert.Equal(3000, Site.Scalar("SELECT File1Size FROM WebOA_News WHERE Id = @p0", id));
             Assert.Equal(DBNull.Value, Site.Scalar("SELECT File2Name FROM WebOA_News WHERE Id = @p0", id));
         }
@@ -201,6 +202,29 @@ namespace WebOA.Tests
             site.Call("App/OA/News/View.aspx", "setRevert", "{\"id\":\"" + id + "\"}");
             Assert.Equal(1, Site.Scalar("SELECT RevertAmount FROM WebOA_News WHERE Id = @p0", id));
             Assert.Equal(1, Site.Scalar("SELECT COUNT(*) FROM system_Revert WHERE TableName = 'WebOA_News' AND RowId = @p0 AND UserName = 'zhangsan'", id));
+        }
+
+        [Fact]
+        public void AQuotedAttachmentNameStaysInsideItsStringOnTheView()
+        {
+            int id = NewNews(Site.Login(), Site.Tag("n"), Bytes(10));
+            Site.Scalar("UPDATE WebOA_News SET File0Name = @p0 WHERE Id = @p1", "say \"hi\".txt", id);
+            var site = Site.Login("zhangsan", "123456");
+            Assert.Contains("\"fileName\":\"say \\\"hi\\\".txt\"", site.Get("App/OA/News/View.aspx?id=" + id));
+        }
+
+        [Fact]
+        public void AUserWhoseNameHasAQuoteUploadsListsAndDeletesOwnNews()
+        {
+            string tag = Site.Tag("n"), user = Site.NewUser("o'");
+            Site.Scalar("INSERT INTO system_UsersInRoles (UserName, RoleName) VALUES (@p0, 'OaNewsAdmin')", user);
+            var site = Site.Login(user, "123456");
+            int id = NewNews(site, tag, Bytes(10));
+            Assert.Contains(tag, site.Call("App/OA/News/News.aspx", "getList", "{\"timestamp\":\"\"}"));
+            Assert.Contains(tag, site.Get("Default.aspx"));
+            Assert.Contains("0001", site.Call("App/OA/News/Adm/List.aspx", "getKind", "{}"));
+            Assert.Contains(tag, site.Call("App/OA/News/Adm/List.aspx", "getList", "{\"kind\":\"\",\"search\":\"" + tag + "\"}"));
+            Assert.Contains("\\\"data\\\":true", site.Call("App/OA/News/Adm/List.aspx", "delData", "{\"id\":\"" + id + "\"}"));
         }
 
         [Fact]

@@ -62,6 +62,8 @@ namespace WebOA.Tests
             Assert.Contains("title=\"lisi\" checked=\"checked\"", admin.Html);
             Assert.Contains("name=\"TreeView1_cs_1_1\" type=\"checkbox\" checked=\"checked\"", admin.Html);
             Assert.DoesNotContain("title=\"zhangsan\" checked", admin.Html);
+            admin.Post(Site.Form("tbx_Keyword", "", "btnSearch", "搜索"));
+            Assert.Contains("name=\"TreeView1_cs_1_0\" type=\"checkbox\"", admin.Html);
             admin.Post(Site.Form("btn_Ok", "确定"));
             Assert.Contains("popup(new Array('','',''))", admin.Html);
 

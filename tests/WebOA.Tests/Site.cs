@@ -37,6 +37,17 @@ namespace WebOA.Tests
         /// <summary>A unique text that marks one test's rows.</summary>
         public static string Tag(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 10); }
 
+        /// <summary>A new user of department 0002, password 123456, named prefix and a unique tail; the name.</summary>
+        public static string NewUser(string prefix)
+        {
+            string name = Tag(prefix);
+            Scalar("INSERT INTO system_UserDetail (UserName, TrueName, Password, Kind) VALUES (@p0, @p0, '123456', '0002')", name);
+            return name;
+        }
+
+        /// <summary>Parses JSON text; throws where it is not valid JSON.</summary>
+        public static object Json(string text) { return new System.Web.Script.Serialization.JavaScriptSerializer().DeserializeObject(text); }
+
         public static Dictionary<string, string> Form(params string[] pairs)
         {
             var form = new Dictionary<string, string>();
