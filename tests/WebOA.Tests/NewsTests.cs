@@ -240,6 +240,7 @@ namespace WebOA.Tests
             Assert.DoesNotContain(tag, site.Get("App/OA/News/View.aspx?id=" + id));
             Assert.Contains("无权阅读", site.Html);
             Assert.Null(site.GetBytes("App/OA/News/File.ashx?id=" + id + "&fid=0"));
+            Assert.Contains("该信息不存在", site.Call("App/OA/News/View.aspx", "getData", "{\"id\":\"" + id + "\"}"));
             Assert.Contains(tag, Site.Login("lisi", "123456").Call("App/OA/News/News.aspx", "getList", "{\"timestamp\":\"\"}"));
         }
     }

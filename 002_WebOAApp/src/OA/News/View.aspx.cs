@@ -51,6 +51,10 @@ namespace WebOA.App.OA.News
             string field = "WebOA_News.Id, WebOA_News.Subject, WebOA_News.Body, WebOA_News.AddresserText,SendTime, RevertAmount, WebOA_News.File0Name, WebOA_News.File0Size,WebOA_News.File1Name,WebOA_News.File1Size,WebOA_News.File2Name,WebOA_News.File2Size,WebOA_News.File3Name,WebOA_News.File3Size,WebOA_News.File4Name,WebOA_News.File4Size,WebOA_News.File5Name,WebOA_News.File5Size,WebOA_News.File6Name,WebOA_News.File6Size,WebOA_News.File7Name,WebOA_News.File7Size,WebOA_News.File8Name,WebOA_News.File8Size,WebOA_News.File9Name,WebOA_News.File9Size";
             string where = "WebOA_News.Censor = 1 AND WebOA_News.Id = '" + (id ?? "").Replace("'", "''") + "' AND " + Web.Lib.MyRule("WebOA_NewsKind.RuleRead", System.Web.HttpContext.Current.User.Identity.Name, 1);
             DataRow row = Lib.GetFields(table, field, where);
+            if (row == null)
+            {
+                return "{\"data\":\"\",\"error\":\"该信息不存在（数据可能过期了）！\"}";
+            }
 
             string strFile = "";
             for (int i = 0; i <= 9; i++)
