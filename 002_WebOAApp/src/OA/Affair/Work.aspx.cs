@@ -16,12 +16,12 @@ namespace WebOA.App.OA.Affair
         protected void Page_Load(object sender, EventArgs e) { }
 
         public static bool Remind(string subject, string addresserText, string recipients, string result, string nodeText, string nextNodeText, string clerkText) {
-            Dictionary<string, string> u = Web.Lib.GetUsers(recipients);
-            string r = String.Format("{0}【{1}】——{2}：{3}{4} → {5}", subject, addresserText, nodeText, clerkText, result, nextNodeText);
+            Dictionary<string, string> users = Web.Lib.GetUsers(recipients);
+            string message = String.Format("{0}【{1}】——{2}：{3}{4} → {5}", subject, addresserText, nodeText, clerkText, result, nextNodeText);
             if (result != "同意") {
-                r = String.Format("{0}【{1}】——{2} ← {3}：{4}{5}", subject, addresserText, nextNodeText, nodeText, clerkText, result);
+                message = String.Format("{0}【{1}】——{2} ← {3}：{4}{5}", subject, addresserText, nextNodeText, nodeText, clerkText, result);
             }
-            return Web.Lib_wx.messageStock(u["uers"], u["names"], u["phones"], r, "网络办公->事务办理");
+            return Web.Lib_wx.messageStock(users["uers"], users["names"], users["phones"], message, "网络办公->事务办理");
         }
 
         [System.Web.Services.WebMethod]
@@ -31,20 +31,20 @@ namespace WebOA.App.OA.Affair
             if (row["ImageType"].ToString() != "") {
                 sealData = "data:" + row["ImageType"].ToString() + ";base64," + Convert.ToBase64String((byte[])(row["Image"]));
             }
-            string obj = "{\"priority\":\"" + row["Priority"].ToString() + "\",\"url\":\"" + row["Url"].ToString() + "\",\"target\":\"" + row["Target"].ToString() + "\",\"ruleRead\":\"" + row["RuleRead"].ToString() + "\",\"ruleModify\":\"" + row["RuleModify"].ToString() + "\",\"ruleModifyText\":\"" + row["RuleModifyText"].ToString() +
+            string json = "{\"priority\":\"" + row["Priority"].ToString() + "\",\"url\":\"" + row["Url"].ToString() + "\",\"target\":\"" + row["Target"].ToString() + "\",\"ruleRead\":\"" + row["RuleRead"].ToString() + "\",\"ruleModify\":\"" + row["RuleModify"].ToString() + "\",\"ruleModifyText\":\"" + row["RuleModifyText"].ToString() +
                 "\",\"comment\":\"" + Web.Lib.FmtJson(row["Comment"].ToString()) + "\",\"script\":\"" + Web.Lib.FmtJson(row["Script"].ToString()) + "\",\"seal\":\"" + sealData + "\"}";
-            return "{\"data\":" + obj + ",\"error\":\"\"}";
+            return "{\"data\":" + json + ",\"error\":\"\"}";
         }
 
         [System.Web.Services.WebMethod]
         public static string getNode(string node, string nextNode) {
-            string obj = "";
+            string json = "";
             if (nextNode == "") {
-                obj = Lib.NextNode("WebOA_AffairKind", node);
+                json = Lib.NextNode("WebOA_AffairKind", node);
             } else {
-                obj = Web.Lib.ToJson(Lib.GetTable("WebOA_AffairKind", "Code,Name", "Code in (" + CodeList(nextNode) + ") AND Censor = 1 ORDER BY OrderNo,Code"));
+                json = Web.Lib.ToJson(Lib.GetTable("WebOA_AffairKind", "Code,Name", "Code in (" + CodeList(nextNode) + ") AND Censor = 1 ORDER BY OrderNo,Code"));
             }
-            return "{\"data\":" + obj + ",\"error\":\"\"}";
+            return "{\"data\":" + json + ",\"error\":\"\"}";
         }
 
         private static string CodeList(string codes) {
@@ -58,32 +58,32 @@ namespace WebOA.App.OA.Affair
 
         [System.Web.Services.WebMethod]
         public static string getNodes(string node) {
-            string obj = Web.Lib.ToJson(Lib.GetTable("WebOA_AffairKind", "Name, RuleWriteText", "Code LIKE '" + node.Substring(0, 4).Replace("'", "''") + "%' AND OrderNo >= (SELECT OrderNo FROM WebOA_AffairKind WHERE Code = '" + node.Replace("'", "''") + "') AND Censor = 1 ORDER BY OrderNo,Code"));
-            return "{\"data\":" + obj + ",\"error\":\"\"}";
+            string json = Web.Lib.ToJson(Lib.GetTable("WebOA_AffairKind", "Name, RuleWriteText", "Code LIKE '" + node.Substring(0, 4).Replace("'", "''") + "%' AND OrderNo >= (SELECT OrderNo FROM WebOA_AffairKind WHERE Code = '" + node.Replace("'", "''") + "') AND Censor = 1 ORDER BY OrderNo,Code"));
+            return "{\"data\":" + json + ",\"error\":\"\"}";
         }
 
         [System.Web.Services.WebMethod]
         public static string getClerk(string nextNode, string addresser) {
-            Dictionary<string, string> user = (System.Collections.Generic.Dictionary<string, string>)HttpContext.Current.Session["userData"];
-            DataRow wk = Lib.GetFields("WebOA_AffairKind", "RuleWrite,RuleWriteText,Total", "Code = '" + (nextNode ?? "").Replace("'", "''") + "'");
-            string obj;
-            string nextClerk = wk["RuleWrite"].ToString();
-            string nextClerkText = wk["RuleWriteText"].ToString();
-            string total = wk["Total"].ToString(); 
+            Dictionary<string, string> user = (Dictionary<string, string>)HttpContext.Current.Session["userData"];
+            DataRow kindRow = Lib.GetFields("WebOA_AffairKind", "RuleWrite,RuleWriteText,Total", "Code = '" + (nextNode ?? "").Replace("'", "''") + "'");
+            string json;
+            string nextClerk = kindRow["RuleWrite"].ToString();
+            string nextClerkText = kindRow["RuleWriteText"].ToString();
+            string total = kindRow["Total"].ToString(); 
             if (nextClerk == "1" || nextClerk == "2") {
-                string UserKind = Web.Lib.GetField("system_UserDetail", "Kind", "UserName = '" + (addresser ?? "").Replace("'", "''") + "'");
-                string[] directorData = Web.Lib.GetDirector(addresser, UserKind, int.Parse(nextClerk));
+                string userKind = Web.Lib.GetField("system_UserDetail", "Kind", "UserName = '" + (addresser ?? "").Replace("'", "''") + "'");
+                string[] directorData = Web.Lib.GetDirector(addresser, userKind, int.Parse(nextClerk));
                 nextClerk = directorData[0];
                 nextClerkText = directorData[1];
             }
-            obj = "{\"clerk\":\"" + nextClerk + "\",\"clerkText\":\"" + nextClerkText + "\",\"remind\":\"" + total + "\"}";
-            return "{\"data\":" + obj + ",\"error\":\"\"}";
+            json = "{\"clerk\":\"" + nextClerk + "\",\"clerkText\":\"" + nextClerkText + "\",\"remind\":\"" + total + "\"}";
+            return "{\"data\":" + json + ",\"error\":\"\"}";
         }
 
         [System.Web.Services.WebMethod]
         public static string getRemind(string nextNode) {
-            string obj = "{\"remind\":\"" + Lib.GetField("WebOA_AffairKind", "Total", "Code = '" + (nextNode ?? "").Replace("'", "''") + "'") + "\"}";
-            return "{\"data\":" + obj + ",\"error\":\"\"}";
+            string json = "{\"remind\":\"" + Lib.GetField("WebOA_AffairKind", "Total", "Code = '" + (nextNode ?? "").Replace("'", "''") + "'") + "\"}";
+            return "{\"data\":" + json + ",\"error\":\"\"}";
         }
 
         [System.Web.Services.WebMethod]
@@ -93,10 +93,10 @@ namespace WebOA.App.OA.Affair
 
         [System.Web.Services.WebMethod]
         public static string getData(string id) {
-            string tn = "WebOA_Affair";
-            string fd = "Id,Kind,Team,Title,Subject,Url,Body,Memo,Comment,AddresserText, Recipients, SendTime, File0Name, File0Size,File0Node,File1Name,File1Size,File1Node,File2Name,File2Size,File2Node,File3Name,File3Size,File3Node,File4Name,File4Size,File4Node,File5Name,File5Size,File5Node,File6Name,File6Size,File6Node,File7Name,File7Size,File7Node,File8Name,File8Size,File8Node,File9Name,File9Size,File9Node";
-            string wh = "Id = '" + (id ?? "").Replace("'", "''") + "' AND " + Web.Lib.MyRule("Recipients", HttpContext.Current.User.Identity.Name, 0);
-            DataRow row = Lib.GetFields(tn, fd, wh);
+            string sqlTable = "WebOA_Affair";
+            string sqlField = "Id,Kind,Team,Title,Subject,Url,Body,Memo,Comment,AddresserText, Recipients, SendTime, File0Name, File0Size,File0Node,File1Name,File1Size,File1Node,File2Name,File2Size,File2Node,File3Name,File3Size,File3Node,File4Name,File4Size,File4Node,File5Name,File5Size,File5Node,File6Name,File6Size,File6Node,File7Name,File7Size,File7Node,File8Name,File8Size,File8Node,File9Name,File9Size,File9Node";
+            string sqlWhere = "Id = '" + (id ?? "").Replace("'", "''") + "' AND " + Web.Lib.MyRule("Recipients", HttpContext.Current.User.Identity.Name, 0);
+            DataRow row = Lib.GetFields(sqlTable, sqlField, sqlWhere);
             if (row != null) {
                 string fileRow = "";
                 for (int i = 0; i <= 9; i++) {
@@ -105,11 +105,11 @@ namespace WebOA.App.OA.Affair
                     }
                 }
                 HttpContext.Current.Session["affairWorkVerify"] = DateTime.Now.ToString("HHmmssffff");
-                string obj = "{\"id\":\"" + row["Id"].ToString() + "\",\"kind\":\"" + row["Kind"].ToString() + "\",\"team\":\"" + row["Team"].ToString() + "\",\"title\":\"" + Web.Lib.FmtJson(row["Title"].ToString()) + "\",\"subject\":\"" + Web.Lib.FmtJson(row["Subject"].ToString()) + "\",\"url\":\"" + Web.Lib.FmtJson(row["Url"].ToString()) + "\",\"body\":\"" + Web.Lib.FmtJson(row["Body"].ToString()) + "\",\"memo\":" + Web.Lib.SpclJson(row["Memo"].ToString()) + ",\"comment\":[" + Web.Lib.SpclJson(row["Comment"].ToString()) + "],\"file\":[" + fileRow + "],\"addresserText\":\"" + row["AddresserText"].ToString() +
+                string json = "{\"id\":\"" + row["Id"].ToString() + "\",\"kind\":\"" + row["Kind"].ToString() + "\",\"team\":\"" + row["Team"].ToString() + "\",\"title\":\"" + Web.Lib.FmtJson(row["Title"].ToString()) + "\",\"subject\":\"" + Web.Lib.FmtJson(row["Subject"].ToString()) + "\",\"url\":\"" + Web.Lib.FmtJson(row["Url"].ToString()) + "\",\"body\":\"" + Web.Lib.FmtJson(row["Body"].ToString()) + "\",\"memo\":" + Web.Lib.SpclJson(row["Memo"].ToString()) + ",\"comment\":[" + Web.Lib.SpclJson(row["Comment"].ToString()) + "],\"file\":[" + fileRow + "],\"addresserText\":\"" + row["AddresserText"].ToString() +
                     "\",\"sendTime\":\"" + row["sendTime"] + "\"}";
                 if (Web.Lib.InRule(row["Recipients"].ToString(), HttpContext.Current.User.Identity.Name, 0))
-                    Lib.MyView(tn, Int32.Parse(id));
-                return "{\"data\":" + obj + ",\"error\":\"\",\"verify\":\"" + HttpContext.Current.Session["affairWorkVerify"] + "\"}";
+                    Lib.MyView(sqlTable, Int32.Parse(id));
+                return "{\"data\":" + json + ",\"error\":\"\",\"verify\":\"" + HttpContext.Current.Session["affairWorkVerify"] + "\"}";
             } else {
                 return "{\"data\":\"\",\"error\":\"该信息不存在（数据可能过期了）！\",\"verify\":\"" + HttpContext.Current.Session["affairWorkVerify"] + "\"}";
             }
@@ -119,7 +119,7 @@ namespace WebOA.App.OA.Affair
         public static string setData(string id, string index, string node, string nodeText, string team, string title, string subject, string url, string memo, string result, string opinion, string recipients, string recipientsText, string addresserText, bool remind, string verify) {
             string data = "", error = "";
             if (HttpContext.Current.Session["affairWorkVerify"] != null && verify == HttpContext.Current.Session["affairWorkVerify"].ToString()) {
-                Dictionary<string, string> user = (System.Collections.Generic.Dictionary<string, string>)HttpContext.Current.Session["userData"];
+                Dictionary<string, string> user = (Dictionary<string, string>)HttpContext.Current.Session["userData"];
                 string itemRow = "{\"index\":" + int.Parse(index) + ",\"node\":\"" + Web.Lib.FmtJson(node).Replace("'", "''") + "\",\"nodeText\":\"" + Web.Lib.FmtJson(nodeText).Replace("'", "''") + "\",\"clerk\":\"" + user["user"] + "\",\"clerkText\":\"" + user["name"] + "\",\"date\":\"" + DateTime.Now.ToString("yyyy-MM-dd HH:mm") + "\",\"result\":\"" + Web.Lib.FmtJson(result).Replace("'", "''") + "\",\"opinion\":\"" + Web.Lib.FmtJson(opinion).Replace("'", "''") + "\"}";
                 if (Lib.SetField("WebOA_Affair", "team = '" + (team ?? "").Replace("'", "''") + "', title = '" + (title ?? "").Replace("'", "''") + "', subject = '" + (subject ?? "").Replace("'", "''") + "', url = '" + (url ?? "").Replace("'", "''") + "', memo = '" + (memo ?? "").Replace("'", "''") + "', comment = (CASE WHEN comment IS NULL THEN '' ELSE comment + ',' END) + '" + itemRow + "', recipients = '" + (recipients ?? "").Replace("'", "''")  +
                     "', recipientsText = '" + (recipientsText ?? "").Replace("'", "''") + "', RevertTime = getdate(), RuleRead = NULL, RuleReadText = NULL, ViewAmount = 0, Censor = 1", "id = '" + (id ?? "").Replace("'", "''") + "' AND " + Web.Lib.MyRule("Recipients", HttpContext.Current.User.Identity.Name, 0))) {
@@ -146,8 +146,8 @@ namespace WebOA.App.OA.Affair
             foreach (string fid in fids) {
                 fields.Append((fields.Length == 0 ? "" : ",") + "File" + fid + ",File" + fid + "Name,File" + fid + "Type,File" + fid + "Size");
             }
-            DataRow afferRow = Lib.GetFields("WebOA_Affair", fields.ToString(), "Id = " + int.Parse(srcId) + " AND Addresser = @Addresser", Lib.Param("@Addresser", HttpContext.Current.User.Identity.Name));
-            if (afferRow == null) return "{\"data\":[], \"error\":\"该信息不存在（数据可能过期了）！\"}";
+            DataRow srcRow = Lib.GetFields("WebOA_Affair", fields.ToString(), "Id = " + int.Parse(srcId) + " AND Addresser = @Addresser", Lib.Param("@Addresser", HttpContext.Current.User.Identity.Name));
+            if (srcRow == null) return "{\"data\":[], \"error\":\"该信息不存在（数据可能过期了）！\"}";
             SqlConnection conn = new SqlConnection(Lib.ConnWebOA);
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = conn;
@@ -157,15 +157,15 @@ namespace WebOA.App.OA.Affair
                 if (conn.State != ConnectionState.Open) conn.Open();
                 if (id == "" || id == "null") {
                     fields.Clear();
-                    int x = 0;
+                    int slot = 0;
                     foreach (string fid in fids) {
-                        cmd.Parameters.Add("@File" + x, SqlDbType.Image);
-                        cmd.Parameters["@File" + x].Value = afferRow["File" + fid];
-                        fields.Append((fields.Length == 0 ? "Addresser," : ",") + "File" + x + ",File" + x + "Name,File" + x + "Type,File" + x + "Size,File" + x + "Node");
-                        values.Append((values.Length == 0 ? "'" + HttpContext.Current.User.Identity.Name.Replace("'", "''") + "'," : ",") + "@File" + x + ",'" + afferRow["File" + fid + "Name"].ToString().Replace("'", "''") + "','" + afferRow["File" + fid + "Type"].ToString().Replace("'", "''") + "'," + afferRow["File" + fid + "Size"] + ",'" + safeNode + "'");
-                        data.Append((data.Length == 0 ? "" : ",") + "{\"id\":\"{id}\",\"fid\":\"" + x + "\",\"fileName\":\"" + Web.Lib.FmtJson(afferRow["File" + fid + "Name"].ToString()) + "\",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt64(afferRow["File" + fid + "Size"])) + "\",\"fileNode\":\"" + node + "\"}");
-                        x++;
-                        if (x == 10) break;
+                        cmd.Parameters.Add("@File" + slot, SqlDbType.Image);
+                        cmd.Parameters["@File" + slot].Value = srcRow["File" + fid];
+                        fields.Append((fields.Length == 0 ? "Addresser," : ",") + "File" + slot + ",File" + slot + "Name,File" + slot + "Type,File" + slot + "Size,File" + slot + "Node");
+                        values.Append((values.Length == 0 ? "'" + HttpContext.Current.User.Identity.Name.Replace("'", "''") + "'," : ",") + "@File" + slot + ",'" + srcRow["File" + fid + "Name"].ToString().Replace("'", "''") + "','" + srcRow["File" + fid + "Type"].ToString().Replace("'", "''") + "'," + srcRow["File" + fid + "Size"] + ",'" + safeNode + "'");
+                        data.Append((data.Length == 0 ? "" : ",") + "{\"id\":\"{id}\",\"fid\":\"" + slot + "\",\"fileName\":\"" + Web.Lib.FmtJson(srcRow["File" + fid + "Name"].ToString()) + "\",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt64(srcRow["File" + fid + "Size"])) + "\",\"fileNode\":\"" + node + "\"}");
+                        slot++;
+                        if (slot == 10) break;
                     }
                     cmd.CommandText = "INSERT INTO WebOA_Affair (" + fields + ") VALUES(" + values + "); SELECT SCOPE_IDENTITY()";
                     id = cmd.ExecuteScalar().ToString();
@@ -175,15 +175,15 @@ namespace WebOA.App.OA.Affair
                     DataRow oldRow = Lib.GetFields("WebOA_Affair", "File0Name,File1Name,File2Name,File3Name,File4Name,File5Name,File6Name,File7Name,File8Name,File9Name", "id = " + id + " AND " + Web.Lib.MyRule("Recipients", HttpContext.Current.User.Identity.Name, 0));
                     if (oldRow == null) return "{\"data\":[], \"error\":\"该信息不存在（数据可能过期了）！\"}";
                     fields.Clear();
-                    int u = 0;
+                    int nextSlot = 0;
                     foreach (string fid in fids) {
-                        for (int fi = u; fi <= 9; fi++) {
-                            if (String.IsNullOrEmpty(oldRow["File" + fi + "Name"].ToString())) {
-                                cmd.Parameters.Add("@File" + fi, SqlDbType.Image);
-                                cmd.Parameters["@File" + fi].Value = afferRow["File" + fid];
-                                fields.Append((fields.Length == 0 ? "" : ",") + "File" + fi + " = @File" + fi + ",File" + fi + "Name = '" + afferRow["File" + fid + "Name"].ToString().Replace("'", "''") + "',File" + fi + "Type = '" + afferRow["File" + fid + "Type"].ToString().Replace("'", "''") + "', File" + fi + "Size = " + afferRow["File" + fid + "Size"] + ", File" + fi + "Node = '" + safeNode + "'");
-                                data.Append((data.Length == 0 ? "" : ",") + "{\"id\":\"" + id + "\",\"fid\":\"" + fi + "\",\"fileName\":\"" + Web.Lib.FmtJson(afferRow["File" + fid + "Name"].ToString()) + "\",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt64(afferRow["File" + fid + "Size"])) + "\",\"fileNode\":\"" + node + "\"}");
-                                u = fi + 1;
+                        for (int slot = nextSlot; slot <= 9; slot++) {
+                            if (String.IsNullOrEmpty(oldRow["File" + slot + "Name"].ToString())) {
+                                cmd.Parameters.Add("@File" + slot, SqlDbType.Image);
+                                cmd.Parameters["@File" + slot].Value = srcRow["File" + fid];
+                                fields.Append((fields.Length == 0 ? "" : ",") + "File" + slot + " = @File" + slot + ",File" + slot + "Name = '" + srcRow["File" + fid + "Name"].ToString().Replace("'", "''") + "',File" + slot + "Type = '" + srcRow["File" + fid + "Type"].ToString().Replace("'", "''") + "', File" + slot + "Size = " + srcRow["File" + fid + "Size"] + ", File" + slot + "Node = '" + safeNode + "'");
+                                data.Append((data.Length == 0 ? "" : ",") + "{\"id\":\"" + id + "\",\"fid\":\"" + slot + "\",\"fileName\":\"" + Web.Lib.FmtJson(srcRow["File" + fid + "Name"].ToString()) + "\",\"fileSize\":\"" + Web.Lib.MaxUnit(Convert.ToInt64(srcRow["File" + fid + "Size"])) + "\",\"fileNode\":\"" + node + "\"}");
+                                nextSlot = slot + 1;
                                 break;
                             }
                         }
