@@ -16,15 +16,12 @@ namespace WebOA.App.OA.Affair
 
         protected void Date1_Init(object sender, EventArgs e) {
             TextBox tbx_Date = (TextBox)sender;
-            DateTime Date_Date = DateTime.Today;
-            Date_Date = Date_Date.AddYears(-1);
-            tbx_Date.Text = Date_Date.ToShortDateString();
+            tbx_Date.Text = DateTime.Today.AddYears(-1).ToShortDateString();
         }
 
         protected void Date2_Init(object sender, EventArgs e) {
             TextBox tbx_Date = (TextBox)sender;
-            DateTime Date_Date = DateTime.Today;
-            tbx_Date.Text = Date_Date.ToShortDateString();
+            tbx_Date.Text = DateTime.Today.ToShortDateString();
         }
 
         protected void CleanKeyword(object sender, EventArgs e) {
@@ -66,11 +63,11 @@ namespace WebOA.App.OA.Affair
 
         [System.Web.Services.WebMethod]
         public static string getList(string date1, string date2, string search) {
-            string obj = Web.Lib.ToJson(Lib.GetTable("SELECT id, orderNo, subject, addresserText, title, recipientsText, viewAmount, CONVERT(VARCHAR(10),SendTime,120) AS sendTime FROM WebOA_Affair WHERE Team = '9999' AND "
+            string json = Web.Lib.ToJson(Lib.GetTable("SELECT id, orderNo, subject, addresserText, title, recipientsText, viewAmount, CONVERT(VARCHAR(10),SendTime,120) AS sendTime FROM WebOA_Affair WHERE Team = '9999' AND "
                 + Web.Lib.MyRule("Recipients", HttpContext.Current.User.Identity.Name, 0)
                 + " AND Censor = 1 AND DATEDIFF(day, '" + (date1 ?? "").Replace("'", "''") + "', SendTime) >= 0 AND DATEDIFF(day, '" + (date2 ?? "").Replace("'", "''") + "', SendTime) <= 0 AND Subject LIKE '%" + (search ?? "").Replace("'", "''")
                 + "%' ORDER BY SendTime Desc, Id Desc"));
-            return "{\"data\":" + obj + ",\"error\":\"\"}";
+            return "{\"data\":" + json + ",\"error\":\"\"}";
         }
     }
 }

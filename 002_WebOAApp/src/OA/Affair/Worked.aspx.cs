@@ -16,15 +16,12 @@ namespace WebOA.App.OA.Affair
 
         protected void Date1_Init(object sender, EventArgs e) {
             TextBox tbx_Date = (TextBox)sender;
-            DateTime Date_Date = DateTime.Today;
-            Date_Date = Date_Date.AddYears(-1);
-            tbx_Date.Text = Date_Date.ToShortDateString();
+            tbx_Date.Text = DateTime.Today.AddYears(-1).ToShortDateString();
         }
 
         protected void Date2_Init(object sender, EventArgs e) {
             TextBox tbx_Date = (TextBox)sender;
-            DateTime Date_Date = DateTime.Today;
-            tbx_Date.Text = Date_Date.ToShortDateString();
+            tbx_Date.Text = DateTime.Today.ToShortDateString();
         }
 
         protected void CleanKeyword(object sender, EventArgs e) {
@@ -67,15 +64,15 @@ namespace WebOA.App.OA.Affair
 
         [System.Web.Services.WebMethod]
         public static string getList(string date1, string date2, string search) {
-            string obj = Web.Lib.ToJson(Lib.Query("SELECT id, orderNo, team, subject, addresserText, title, recipientsText, viewAmount, CONVERT(VARCHAR(10),SendTime,120) AS sendTime, censor FROM WebOA_Affair WHERE DATEDIFF(day, '" + (date1 ?? "").Replace("'", "''") + "', SendTime) >= 0 AND DATEDIFF(day, '" + (date2 ?? "").Replace("'", "''") + "', SendTime) <= 0 AND Subject LIKE '%" + (search ?? "").Replace("'", "''") + "%' AND Addresser <> @User"
+            string json = Web.Lib.ToJson(Lib.Query("SELECT id, orderNo, team, subject, addresserText, title, recipientsText, viewAmount, CONVERT(VARCHAR(10),SendTime,120) AS sendTime, censor FROM WebOA_Affair WHERE DATEDIFF(day, '" + (date1 ?? "").Replace("'", "''") + "', SendTime) >= 0 AND DATEDIFF(day, '" + (date2 ?? "").Replace("'", "''") + "', SendTime) <= 0 AND Subject LIKE '%" + (search ?? "").Replace("'", "''") + "%' AND Addresser <> @User"
                 + " AND Comment LIKE '%\"clerk\":\"' + @User + '\"%' ORDER BY SendTime Desc, Id Desc", Lib.Param("@User", HttpContext.Current.User.Identity.Name)));
-            return "{\"data\":" + obj + ",\"error\":\"\"}";
+            return "{\"data\":" + json + ",\"error\":\"\"}";
         }
 
         [System.Web.Services.WebMethod]
         public static string getNodes(string node) {
-            string obj = Web.Lib.ToJson(Lib.GetTable("WebOA_AffairKind", "Name, RuleWriteText", "Code LIKE '" + node.Substring(0, 4).Replace("'", "''") + "%' AND OrderNo >= (SELECT OrderNo FROM WebOA_AffairKind WHERE Code = '" + node.Replace("'", "''") + "') AND Censor = 1 ORDER BY OrderNo,Code"));
-            return "{\"data\":" + obj + ",\"error\":\"\"}";
+            string json = Web.Lib.ToJson(Lib.GetTable("WebOA_AffairKind", "Name, RuleWriteText", "Code LIKE '" + node.Substring(0, 4).Replace("'", "''") + "%' AND OrderNo >= (SELECT OrderNo FROM WebOA_AffairKind WHERE Code = '" + node.Replace("'", "''") + "') AND Censor = 1 ORDER BY OrderNo,Code"));
+            return "{\"data\":" + json + ",\"error\":\"\"}";
         }
 
     }

@@ -24,9 +24,7 @@ namespace WebOA.App.OA.News.Adm
         protected void Date1_Init(object sender, EventArgs e)
         {
             TextBox tbx = (TextBox)sender;
-            DateTime dt = DateTime.Today;
-            dt = dt.AddYears(-1);
-            tbx.Text = dt.ToShortDateString();
+            tbx.Text = DateTime.Today.AddYears(-1).ToShortDateString();
         }
 
         protected void Date2_Init(object sender, EventArgs e)
