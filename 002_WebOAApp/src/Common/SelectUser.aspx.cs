@@ -42,7 +42,7 @@ namespace WebOA.App.Common
             Dictionary<string, string> cookie = (Dictionary<string, string>)Session["userData"];
             // Checkboxes are turned on when the session's "mass" entry exists and is neither
             // empty nor "0"; for example "1" enables them and "0" leaves them off.
-            if (cookie.ContainsKey("mass") && cookie["mass"].ToString() != "" && cookie["mass"].ToString() != "0")
+            if (cookie.ContainsKey("mass") && cookie["mass"] != "" && cookie["mass"] != "0")
             {
                 Mass = true;
             }

@@ -21,9 +21,9 @@ namespace WebOA.App.OA.Affair
         //------------------------------
         public static bool Remind(string subject, string addresserText, string Recipients, string nodeText, string nextNodeText)
         {
-            Dictionary<string, string> Attend = Web.Lib.GetUsers(Recipients);
+            Dictionary<string, string> users = Web.Lib.GetUsers(Recipients);
             string message = string.Format("{0}【{1}】——{2}：{3}提交 → {4}", subject, addresserText, nodeText, addresserText, nextNodeText);
-            return Web.Lib_wx.messageStock(Attend["uers"], Attend["names"], Attend["phones"], message, "网络办公→事务办理");
+            return Web.Lib_wx.messageStock(users["uers"], users["names"], users["phones"], message, "网络办公→事务办理");
         }
         //------------------------------
         //获取事务种类
@@ -89,14 +89,14 @@ namespace WebOA.App.OA.Affair
 
             if (clerk == "0")
             {   //所属信息直接传到办理人
-                clerk = userData["user"].ToString();
-                clerkText = userData["name"].ToString();
+                clerk = userData["user"];
+                clerkText = userData["name"];
             }
             else
             {
                 if (clerk == "1" || clerk == "2")
                 {   //1到中心、2到所室
-                    string[] Boss = Web.Lib.GetDirector(userData["user"].ToString(), userData["kind"].ToString(), Convert.ToInt16(clerk));
+                    string[] Boss = Web.Lib.GetDirector(userData["user"], userData["kind"], Convert.ToInt16(clerk));
                     clerk = Boss[0];
                     clerkText = Boss[1];
                 }
@@ -379,7 +379,7 @@ namespace WebOA.App.OA.Affair
                     if (tFields == null)
                     { return "{\"data\":[], \"error\":\"该信息不存在（数据可能过期了）！\"}"; }
                     sqlField.Clear();
-                    int i = 0, newi = 0;
+                    int newi = 0;
                     foreach (string fid in fidArray)
                     {
                         for (int j = newi; j <= 9; j++)
@@ -404,7 +404,6 @@ namespace WebOA.App.OA.Affair
                                 break;
                             }
                         }
-                        i = i + 1;
                     }
                     if (sqlField.Length > 0)
                     {
@@ -445,7 +444,7 @@ namespace WebOA.App.OA.Affair
 
         private static SqlParameter Param(string name, string value)
         {
-            return new SqlParameter(name, (object)(value ?? ""));
+            return new SqlParameter(name, value ?? "");
         }
 
         private static DataTable Query(string sql, params SqlParameter[] parameters)

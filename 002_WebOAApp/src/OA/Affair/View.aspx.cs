@@ -76,7 +76,7 @@ namespace WebOA.App.OA.Affair
 
         private static SqlParameter Param(string name, string value)
         {
-            return new SqlParameter(name, (object)(value ?? ""));
+            return new SqlParameter(name, value ?? "");
         }
 
         private static DataRow QueryRow(string sql, params SqlParameter[] parameters)
