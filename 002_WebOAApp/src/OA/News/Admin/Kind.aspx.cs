@@ -104,13 +104,11 @@ namespace WebOA.App.OA.News.Admin
 
         protected void FormView1_ItemInserting(object sender, FormViewInsertEventArgs e)
         {
-            string pid = "0";
             //--插入同级菜单时获得父ID
-            pid = TreeView1.SelectedNode.Target;
+            string pid = TreeView1.SelectedNode.Target;
             SqlDataSource1.InsertParameters["ParentId"].DefaultValue = pid;
 
-            string parentCode = "";
-            parentCode = TreeView1.SelectedValue;
+            string parentCode = TreeView1.SelectedValue;
 
             string newcode = Lib.NewCode("WebOA_NewsKind", parentCode);
             SqlDataSource1.InsertParameters["Code"].DefaultValue = newcode;
