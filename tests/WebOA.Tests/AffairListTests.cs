@@ -6,7 +6,7 @@ using Xunit;
 
 namespace WebOA.Tests
 {
-    /// <summary>The affair lists: Receive (J5), Worked (J6), Find (J7) and the desktop widget (J9).</summary>
+    /// <summary>The affair lists: Receive, Worked, Find and the desktop widget.</summary>
     public class AffairListTests
     {
         /// <summary>An affair row as Post.aspx and Work.aspx write it; the clerks are the steps' record.</summary>

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace WebOA.Tests
 {
-    /// <summary>The affair pages: Post (J3), Work (J4), View (J8), through the seeded workflow 0001.</summary>
+    /// <summary>The affair pages: Post, Work, View, through the seeded workflow 0001.</summary>
     public class AffairTests
     {
         const string PostPage = "App/OA/Affair/Post.aspx", WorkPage = "App/OA/Affair/Work.aspx", ViewPage = "App/OA/Affair/View.aspx";

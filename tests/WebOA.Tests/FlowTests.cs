@@ -5,7 +5,7 @@ using Xunit;
 
 namespace WebOA.Tests
 {
-    /// <summary>J1 Adm/Flow.aspx and J2 Admin/Kind.aspx: the steps of a workflow, new and copied workflows, seals.</summary>
+    /// <summary>Adm/Flow.aspx and Admin/Kind.aspx: the steps of a workflow, new and copied workflows, seals.</summary>
     public class FlowTests
     {
         const string FlowPage = "App/OA/Affair/Adm/Flow.aspx", KindPage = "App/OA/Affair/Admin/Kind.aspx", Save = " 保 存 ";

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace WebOA.Tests
 {
-    /// <summary>The news pages: categories (J12), admin list (J13), upload (J14), News (J15), desktop widget (J16), View and File.ashx (J17).</summary>
+    /// <summary>The news pages: categories, admin list, upload, News, desktop widget, View and File.ashx.</summary>
     public class NewsTests
     {
         /// <summary>A new top category named name with the given RuleRead; its code.</summary>

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace WebOA.Tests
 {
-    /// <summary>The pickers of App/com: users (J10) and files (J11).</summary>
+    /// <summary>The pickers of App/com: users and files.</summary>
     public class PickerTests
     {
         static int Insert(string sql, params object[] values)
