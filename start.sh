@@ -8,7 +8,7 @@ set -e
 cd "$(dirname "$0")"
 ROOT=$PWD
 RUN=$ROOT/.run
-WEB=$ROOT/001_ASP/src/WebOA/Page
+WEB=$ROOT/src/WebOA/Page
 PG_PORT=${PG_PORT:-54329}
 TDS_PORT=${TDS_PORT:-14330}
 WEB_PORT=${WEB_PORT:-8080}
@@ -35,7 +35,7 @@ if [ "$1" = stop ]; then stop; exit 0; fi
 stop
 
 # build: the site, the stand-in, and jQuery from npm
-dotnet build 001_ASP/src/WebOA -nologo -v q
+dotnet build src/WebOA -nologo -v q
 dotnet build stubs/TdsServer -nologo -v q -o "$RUN/tds"
 if [ ! -f "$WEB/Scripts/jquery-1.min.js" ]; then
   mkdir -p "$RUN/npm" "$WEB/Scripts"
