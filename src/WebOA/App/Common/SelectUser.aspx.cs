@@ -39,10 +39,10 @@ namespace WebOA.App.Common
 
             this.tbx_Keyword.Focus();
 
-            Dictionary<string, string> cookie = (Dictionary<string, string>)Session["userData"];
+            Dictionary<string, string> userData = (Dictionary<string, string>)Session["userData"];
             // Checkboxes are turned on when the session's "mass" entry exists and is neither
             // empty nor "0"; for example "1" enables them and "0" leaves them off.
-            if (cookie.ContainsKey("mass") && cookie["mass"] != "" && cookie["mass"] != "0")
+            if (userData.ContainsKey("mass") && userData["mass"] != "" && userData["mass"] != "0")
             {
                 Mass = true;
             }

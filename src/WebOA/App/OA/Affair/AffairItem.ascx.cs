@@ -35,12 +35,12 @@ namespace WebOA.App.OA.Affair
             SqlDataSource1.SelectParameters.Add("User", HttpContext.Current.User.Identity.Name);
             SqlDataSource1.SelectCommand += " AND (Team <> '9999' OR ',' + ISNULL(RuleRead,'') + ',' NOT LIKE '%,' + @User + ',%') AND " + Web.Lib.MyRule("Recipients", this.Page.User.Identity.Name, 0);
             
-            int monthes = 0;
+            int months = 0;
             if (ConfigurationManager.AppSettings["DesktopAffair"] != null)
             {
-                monthes = Convert.ToInt16(ConfigurationManager.AppSettings["DesktopAffair"]);
+                months = Convert.ToInt16(ConfigurationManager.AppSettings["DesktopAffair"]);
             }
-            if (monthes > 0) { SqlDataSource1.SelectCommand += " AND (DATEADD(month," + monthes + ",SendTime) >= getdate())"; }
+            if (months > 0) { SqlDataSource1.SelectCommand += " AND (DATEADD(month," + months + ",SendTime) >= getdate())"; }
 
             SqlDataSource1.SelectCommand += " ORDER BY revertTime Desc";
         }

@@ -64,7 +64,6 @@ namespace WebOA.App.OA.Affair
 
         [System.Web.Services.WebMethod]
         public static string getClerk(string nextNode, string addresser) {
-            Dictionary<string, string> user = (Dictionary<string, string>)HttpContext.Current.Session["userData"];
             DataRow kindRow = Lib.GetFields("WebOA_AffairKind", "RuleWrite,RuleWriteText,Total", "Code = '" + (nextNode ?? "").Replace("'", "''") + "'");
             string json;
             string nextClerk = kindRow["RuleWrite"].ToString();

@@ -23,22 +23,22 @@ namespace WebOA.App.OA.News
             {
                 SQL += " AND WebOA_News.SendTime > '"+ (timestamp ?? "").Replace("'", "''") + "'";
             }
-            int day = 0;
+            int months = 0;
             if (ConfigurationManager.AppSettings["DesktopNews"] != null)
             {
-                day = Convert.ToInt16(ConfigurationManager.AppSettings["DesktopNews"]);
+                months = Convert.ToInt16(ConfigurationManager.AppSettings["DesktopNews"]);
             }
-            if (day == -1)
+            if (months == -1)
             {
                 SQL += " AND " + Web.Lib.MyRule("WebOA_NewsKind.RuleRead", System.Web.HttpContext.Current.User.Identity.Name, 1) + " ORDER BY WebOA_News.OrderNo,WebOA_News.SendTime Desc";
             }
-            else if (day == 0)
+            else if (months == 0)
             {
                 SQL += " AND " + Web.Lib.MyRule("WebOA_NewsKind.RuleRead", System.Web.HttpContext.Current.User.Identity.Name, 1) + " AND (',' + ISNULL(WebOA_News.RuleRead,'') + ',' NOT LIKE '%,' + @User + ',%') ORDER BY WebOA_News.OrderNo,WebOA_News.SendTime Desc";
             }
             else
             {
-                SQL += " AND " + Web.Lib.MyRule("WebOA_NewsKind.RuleRead", System.Web.HttpContext.Current.User.Identity.Name, 1) + " AND (',' + ISNULL(WebOA_News.RuleRead,'') + ',' NOT LIKE '%,' + @User + ',%') AND (DATEADD(month," + day + ",WebOA_News.SendTime) >= getdate()) ORDER BY WebOA_News.OrderNo,WebOA_News.SendTime Desc";
+                SQL += " AND " + Web.Lib.MyRule("WebOA_NewsKind.RuleRead", System.Web.HttpContext.Current.User.Identity.Name, 1) + " AND (',' + ISNULL(WebOA_News.RuleRead,'') + ',' NOT LIKE '%,' + @User + ',%') AND (DATEADD(month," + months + ",WebOA_News.SendTime) >= getdate()) ORDER BY WebOA_News.OrderNo,WebOA_News.SendTime Desc";
             }
 
             string data = Web.Lib.ToJson(Lib.Query(SQL, Lib.Param("@User", System.Web.HttpContext.Current.User.Identity.Name)));

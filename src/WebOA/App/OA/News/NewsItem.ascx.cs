@@ -25,22 +25,22 @@ namespace WebOA.App.OA.News
         protected void SqlDataSource1_Init(object sender, EventArgs e)
         {
             SqlDataSource1.SelectParameters.Add("User", Page.User.Identity.Name);
-            int day = 0;
+            int months = 0;
             if (ConfigurationManager.AppSettings["DesktopNews"] != null)
             {
-                day = Convert.ToInt16(ConfigurationManager.AppSettings["DesktopNews"]);
+                months = Convert.ToInt16(ConfigurationManager.AppSettings["DesktopNews"]);
             }
-            if (day == -1)
+            if (months == -1)
             {
                 SqlDataSource1.SelectCommand += " AND " + Web.Lib.MyRule("WebOA_NewsKind.RuleRead", Page.User.Identity.Name, 1) + " ORDER BY WebOA_News.OrderNo,WebOA_News.SendTime Desc";
             }
-            else if (day == 0)
+            else if (months == 0)
             {
                 SqlDataSource1.SelectCommand += " AND " + Web.Lib.MyRule("WebOA_NewsKind.RuleRead", Page.User.Identity.Name, 1) + " AND (',' + ISNULL(WebOA_News.RuleRead,'') + ',' NOT LIKE '%,' + @User + ',%') ORDER BY WebOA_News.OrderNo,WebOA_News.SendTime Desc";
             }
             else
             {
-                SqlDataSource1.SelectCommand += " AND " + Web.Lib.MyRule("WebOA_NewsKind.RuleRead", Page.User.Identity.Name, 1) + " AND (',' + ISNULL(WebOA_News.RuleRead,'') + ',' NOT LIKE '%,' + @User + ',%') AND (DATEADD(month," + day + ",WebOA_News.SendTime) >= getdate()) ORDER BY WebOA_News.OrderNo,WebOA_News.SendTime Desc";
+                SqlDataSource1.SelectCommand += " AND " + Web.Lib.MyRule("WebOA_NewsKind.RuleRead", Page.User.Identity.Name, 1) + " AND (',' + ISNULL(WebOA_News.RuleRead,'') + ',' NOT LIKE '%,' + @User + ',%') AND (DATEADD(month," + months + ",WebOA_News.SendTime) >= getdate()) ORDER BY WebOA_News.OrderNo,WebOA_News.SendTime Desc";
             }
         }
 
