@@ -75,13 +75,13 @@ namespace WebOA.App.Common
                     objConnection.Open();
                 }
                 //读取服务器中的组织结构
-                SqlDataReader objDataReaduser = objCommand.ExecuteReader();
-                while (objDataReaduser.Read())
+                SqlDataReader reader = objCommand.ExecuteReader();
+                while (reader.Read())
                 {
                     //创建父节点
                     TreeNode newNode = new TreeNode();
-                    newNode.Text = objDataReaduser["Name"].ToString();
-                    newNode.Value = objDataReaduser["Code"].ToString();
+                    newNode.Text = reader["Name"].ToString();
+                    newNode.Value = reader["Code"].ToString();
                     //设置父节点的显示图片
                     newNode.ImageUrl = "~/content/images/web/icon16Organization.png";
                     newNode.PopulateOnDemand = true;
@@ -98,8 +98,8 @@ namespace WebOA.App.Common
                     //添加父节点
                     parentNode.ChildNodes.Add(newNode);
                 }
-                objDataReaduser.Close();
-                objDataReaduser.Dispose();
+                reader.Close();
+                reader.Dispose();
             }
             catch (Exception)
             { 
@@ -130,15 +130,15 @@ namespace WebOA.App.Common
                 {
                     objConnection.Open();
                 }
-                SqlDataReader objDataReaduser = objCommand.ExecuteReader();
-                while (objDataReaduser.Read())
+                SqlDataReader reader = objCommand.ExecuteReader();
+                while (reader.Read())
                 {
                     // 创建子节点
                     TreeNode newNode = new TreeNode();
-                    newNode.Text = objDataReaduser["TrueName"].ToString();
-                    newNode.Value = objDataReaduser["UserName"].ToString();
-                    newNode.ToolTip = objDataReaduser["UserName"].ToString();
-                    if (Convert.ToBoolean(objDataReaduser["Director"]))
+                    newNode.Text = reader["TrueName"].ToString();
+                    newNode.Value = reader["UserName"].ToString();
+                    newNode.ToolTip = reader["UserName"].ToString();
+                    if (Convert.ToBoolean(reader["Director"]))
                     {
                         newNode.ImageUrl = "~/content/images/web/icon16Partner.png"; 
                     }
@@ -157,8 +157,8 @@ namespace WebOA.App.Common
                     // 添加子节点
                     parentNode.ChildNodes.Add(newNode);
                 }
-                objDataReaduser.Close();
-                objDataReaduser.Dispose();
+                reader.Close();
+                reader.Dispose();
             }
             catch (Exception)
             { 

@@ -62,13 +62,13 @@ namespace WebOA.App.Common
                     objConnection.Open();
                 }
                 //读取资源段中所有组织结构
-                SqlDataReader objDataReaduser = objCommand.ExecuteReader();
-                while (objDataReaduser.Read())
+                SqlDataReader reader = objCommand.ExecuteReader();
+                while (reader.Read())
                 {
                     //创建父节点
                     TreeNode newNode = new TreeNode();
-                    newNode.Text = objDataReaduser["Name"].ToString();
-                    newNode.Value = objDataReaduser["Code"].ToString();
+                    newNode.Text = reader["Name"].ToString();
+                    newNode.Value = reader["Code"].ToString();
                     //设置父节点的显示图片
                     newNode.ImageUrl = "~/Content/Images/web/icon16Organization.png";
                     newNode.PopulateOnDemand = true;
@@ -86,8 +86,8 @@ namespace WebOA.App.Common
                     //添加子节点
                     parentNode.ChildNodes.Add(newNode);
                 }
-                objDataReaduser.Close();
-                objDataReaduser.Dispose();
+                reader.Close();
+                reader.Dispose();
             }
             catch (Exception)
             { 
@@ -118,17 +118,17 @@ namespace WebOA.App.Common
                 {
                     objConnection.Open();
                 }
-                SqlDataReader objDataReaduser = objCommand.ExecuteReader();
-                while (objDataReaduser.Read())
+                SqlDataReader reader = objCommand.ExecuteReader();
+                while (reader.Read())
                 {
                     // 创建子节点
                     TreeNode newNode = new TreeNode();
-                    newNode.Text = objDataReaduser["TrueName"].ToString();
-                    newNode.Value = objDataReaduser["UserName"].ToString();
-                    newNode.ToolTip = objDataReaduser["UserName"].ToString();
+                    newNode.Text = reader["TrueName"].ToString();
+                    newNode.Value = reader["UserName"].ToString();
+                    newNode.ToolTip = reader["UserName"].ToString();
                     // Director must convert to bool; true gives the partner icon and false the
                     // plain user icon.
-                    if (Convert.ToBoolean(objDataReaduser["Director"]))
+                    if (Convert.ToBoolean(reader["Director"]))
                     {
                         newNode.ImageUrl = "~/Content/Images/web/icon16Partner.png";
                     }
@@ -147,8 +147,8 @@ namespace WebOA.App.Common
                     // 添加子节点
                     parentNode.ChildNodes.Add(newNode);
                 }
-                objDataReaduser.Close();
-                objDataReaduser.Dispose();
+                reader.Close();
+                reader.Dispose();
             }
             catch (Exception)
             { 

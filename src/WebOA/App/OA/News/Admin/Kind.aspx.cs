@@ -33,10 +33,10 @@ namespace WebOA.App.OA.News.Admin
                 if (treeCount != DBNull.Value)
                 {
 
-                    TreeNode[] Node = new TreeNode[(int)treeCount + 1];
-                    for (int i = 0; i < Node.Length; i++)
+                    TreeNode[] nodes = new TreeNode[(int)treeCount + 1];
+                    for (int i = 0; i < nodes.Length; i++)
                     {
-                        Node[i] = new TreeNode();
+                        nodes[i] = new TreeNode();
                     }
 
                     SqlDataReader reader = cmd2.ExecuteReader();
@@ -44,25 +44,25 @@ namespace WebOA.App.OA.News.Admin
                     {
                         int ParentID = (int)reader["ParentId"];
                         int Id = (int)reader["Id"];
-                        Node[Id].Text = reader["Name"].ToString();
-                        Node[Id].ToolTip = reader["Comment"].ToString();
-                        Node[Id].Value = reader["Code"].ToString();
-                        Node[Id].Target = reader["Id"].ToString();
-                        Node[Id].ImageUrl = "~/Content/Images/web/icon16Folder.png";
-                        Node[Id].ExpandAll();
+                        nodes[Id].Text = reader["Name"].ToString();
+                        nodes[Id].ToolTip = reader["Comment"].ToString();
+                        nodes[Id].Value = reader["Code"].ToString();
+                        nodes[Id].Target = reader["Id"].ToString();
+                        nodes[Id].ImageUrl = "~/Content/Images/web/icon16Folder.png";
+                        nodes[Id].ExpandAll();
                         //在编辑状态下进入时同时选中相应节点
-                        if (selectVal != null && selectVal != "" && Node[Id].Value == selectVal)
+                        if (selectVal != null && selectVal != "" && nodes[Id].Value == selectVal)
                         {
-                            Node[Id].Selected = true;
+                            nodes[Id].Selected = true;
                         }
 
                         if (ParentID == 0)
                         {
-                            myTreeView.Nodes.Add(Node[Id]);
+                            myTreeView.Nodes.Add(nodes[Id]);
                         }
                         else
                         {
-                            Node[ParentID].ChildNodes.Add(Node[Id]);
+                            nodes[ParentID].ChildNodes.Add(nodes[Id]);
                         }
                     }
                     reader.Close();
